@@ -1,0 +1,394 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using LorreVia.Mgr;
+using LorreVia.UFlux;
+using LorreVia.UIWidget;
+using LorreVia.ScreenView;
+using LitJson;
+using UnityEngine;
+
+namespace DistortionMission
+{
+    [ApiAttribute(0, "Prefabs/Window/Login/UILoginWindow")]
+    public class LoginApiMode
+    {
+
+        public LoginApiMode(string url)
+        {
+        }
+
+        public string isResgisted(string id,string pass)
+        {
+            string flag = null;
+            WWWForm wc = new WWWForm();
+            wc.AddField("id", "1");
+            wc.AddField("pass", "1234"); 
+         
+            BasicPromise.Get("http://203.0.113.10:8082/role/login?id="+id+"&pass="+pass
+                , (response =>
+                {
+
+                    JsonData a = JsonMapper.ToObject<JsonData>(response);
+                    flag= a["data"].ToString();
+                    Debug.Log(flag);
+                }), exception => { });
+            return flag;
+        }
+
+        //没有对应平台账号时
+        public string resgister(JsonData userInfo,int platformType)
+        {
+            string flag = null;
+
+
+            JsonData platformUserInfo =new JsonData();
+            platformUserInfo["platformId"] = userInfo["platformId"].ToString();
+            platformUserInfo["nickname"] = userInfo["nickname"].ToString();
+            platformUserInfo["headportraiturl"] = userInfo["headportraiturl"].ToString();
+            platformUserInfo["type"] = platformType == 0 ? "qq" : "wechat";
+
+             
+            string api = "user/register";
+
+           BasicPromise.Post(PathTools.SvrPath+api,
+                JsonMapper.ToJson(platformUserInfo, false), (response =>
+                {
+                    string str = AESUtils.Decrypt(response);
+
+                    if (str.CompareTo("null")==0)
+                    {
+                        Debug.Log("login no   ");
+                        return;
+
+                    }
+                    JsonData userinfo = JsonMapper.ToObject<JsonData>(str);
+
+                    flag = userinfo["qqid"].ToString();
+
+                    Debug.Log("login   " + flag);
+                }), exception => { });
+
+            return flag;
+        }
+
+        public void IpRegionInfo()
+        {
+        }
+        //platformType :0(qq)  1(wechat)
+        public string login(JsonData userInfo, int platformType)
+        {
+            string flag = "null";
+            //platformId
+            JsonData rInfo=new JsonData();
+            if (Application.platform == RuntimePlatform.IPhonePlayer)
+            { 
+                rInfo["platformId"] = platformType==0 ? userInfo["credential"]["openid"].ToString() : userInfo["openid"].ToString();
+                rInfo["svrNum"] = "1";
+            }
+            else if (Application.platform == RuntimePlatform.Android)
+            {
+                rInfo["platformId"] = userInfo["userID"].ToString();
+                rInfo["svrNum"] = "0";
+            }
+            else if (Application.platform == RuntimePlatform.WindowsEditor)
+            {
+                rInfo["platformId"] = userInfo["userID"].ToString(); 
+                rInfo["svrNum"] = "0";
+            }
+            rInfo["type"] = platformType==0 ? "qq" : "wechat";
+
+            string api = "user/login";
+            BDebug.Log("login检测   "+JsonMapper.ToJson(rInfo, false));
+            BasicPromise.Post(PathTools.SvrPath+api, JsonMapper.ToJson(rInfo, false),
+            (response => {
+                  
+                if (response.CompareTo("null")==0)
+                {    
+                    BDebug.Log("登录失败注册1    "+flag);
+
+                    if (platformType==0)
+                    {
+                        registerSettle(userInfo, 0);
+                    }
+                    else
+                    {
+                        registerSettle(userInfo, 1);  
+                    }
+                    
+                    UIManager.Inst.SendMessage(WindowEnum.GeneralDialogWindow,new GeneralWindowMessage("注册成功，请重新登陆"));
+                    BDebug.Log("登录失败注册2   "+flag);
+                            return;
+                }
+                Debug.Log("登陆成功   "+response);
+                JsonData userinfo = JsonMapper.ToObject(response);
+                Debug.Log("登陆成功2   "+ userinfo);
+                 
+                loginSettle(userinfo); 
+                ScreenViewManager.Inst.MainLayer.BeginNavTo(ScreenViewEnum.Hall);
+
+            }), 
+                exception =>
+            {
+                BDebug.Log("login5   "+exception);
+            });
+
+            return flag;
+        }
+        
+        private void loginSettle(JsonData userinfo)
+        {
+            IValueData userInfo=ValueManager.Inst.getValueDataField(ValueDataEnum.UserInfo);
+            userInfo.setValue("userId",userinfo["userid"].ToString());
+            userInfo.setValue("qqID",userinfo["qqid"].ToString());
+            userInfo.setValue("wechatID",userinfo["wechatid"].ToString());
+            userInfo.setValue("nickname",userinfo["nickName"].ToString());
+            userInfo.setValue("passward",userinfo["passward"].ToString());
+            userInfo.setValue("sessionid",userinfo["sessionid"].ToString());
+            userInfo.setValue("headPortraitUrl",userinfo["headportraiturl"].ToString());
+            userInfo.setValue("svrNum",userinfo["svrNum"].ToString());
+            userInfo.setValue("isRealAuth",userinfo["isRealAuth"].ToString());
+            userInfo.setValue("accountProcess",userinfo["accountProcess"].ToString());
+            
+            IValueData gameInfo=ValueManager.Inst.getValueDataField(ValueDataEnum.GameInfo);
+            IValueData gameSetting=ValueManager.Inst.getValueDataField(ValueDataEnum.GameSetting);
+            IValueData advInfo=ValueManager.Inst.getValueDataField(ValueDataEnum.AdvInfo);
+            IValueData friendInfo=ValueManager.Inst.getValueDataField(ValueDataEnum.FriendInfo);
+            gameInfo.getFetched();
+            gameSetting.getFetched();
+            advInfo.getFetched();
+            friendInfo.getFetched();
+            
+            //国服
+            if (RegionInfo.CurrentRegion.Name=="CN" && userInfo.getValue("isRealAuth").singleResult.CompareTo("false")==0)
+            {
+                 
+                UIManager.Inst.ShowWindow(WindowEnum.RealNameAuthWindow);
+                 
+            }
+            if (int.Parse(userInfo.getValue("accountProcess").singleResult)<1)
+            {
+                UIManager.Inst.ShowWindow(WindowEnum.GuideWindow);
+                userInfo.setValue("accountProcess","1");
+                userInfo.commitChange();
+            }
+        }
+
+        private JsonData getUnionUserInfoByMulPlatform(JsonData platformUerInfo, int platformType)
+        {
+            JsonData unionUserInfo=new JsonData();
+            
+            unionUserInfo["userId"] = "";
+            //qq
+            if (platformType==0)
+            {
+                if (Application.platform == RuntimePlatform.IPhonePlayer)
+                {
+                    unionUserInfo["qqID"] = platformUerInfo["credential"]["openid"].ToString();
+                    unionUserInfo["wechatID"] = "";
+                    unionUserInfo["nickname"] = platformUerInfo["nickname"].ToString();
+                    unionUserInfo["headPortraitUrl"] = platformUerInfo["figureurl"].ToString();
+                }
+                else if (Application.platform == RuntimePlatform.Android)
+                {
+                    unionUserInfo["qqID"] = platformUerInfo["userID"].ToString();
+                    unionUserInfo["wechatID"] = "";
+                    unionUserInfo["nickname"] = platformUerInfo["userName"].ToString();
+                    unionUserInfo["headPortraitUrl"] = platformUerInfo["userIcon"].ToString();
+                }
+                else if (Application.platform == RuntimePlatform.WindowsEditor)
+                {
+                    unionUserInfo["qqID"] = platformUerInfo["userID"].ToString();
+                    unionUserInfo["wechatID"] = "";
+                    unionUserInfo["nickname"] = platformUerInfo["userName"].ToString();
+                    unionUserInfo["headPortraitUrl"] = platformUerInfo["userIcon"].ToString();
+                }
+            
+            }
+            //wechat
+            else
+            {
+                if (Application.platform == RuntimePlatform.IPhonePlayer )
+                {
+                    unionUserInfo["qqID"] ="";
+                    unionUserInfo["wechatID"] = platformUerInfo["openid"].ToString();
+                    unionUserInfo["nickname"] = platformUerInfo["nickname"].ToString();
+                    unionUserInfo["headPortraitUrl"] = platformUerInfo["headimgurl"].ToString();
+                }
+                else if (Application.platform == RuntimePlatform.Android)
+                {
+                    unionUserInfo["qqID"] = "";
+                    unionUserInfo["wechatID"] = platformUerInfo["userID"].ToString();
+                    unionUserInfo["nickname"] = platformUerInfo["userName"].ToString();
+                    unionUserInfo["headPortraitUrl"] = platformUerInfo["userIcon"].ToString();
+                }
+                else if (Application.platform == RuntimePlatform.WindowsEditor)
+                {
+                    unionUserInfo["qqID"] = "";
+                    unionUserInfo["wechatID"] = platformUerInfo["userID"].ToString();
+                    unionUserInfo["nickname"] = platformUerInfo["userName"].ToString();
+                    unionUserInfo["headPortraitUrl"] = platformUerInfo["userIcon"].ToString();
+                }
+            }
+            unionUserInfo["passward"] = "";
+            unionUserInfo["signState"] = "WLogin";
+            unionUserInfo["sessionid"] = "";
+            if (Application.platform == RuntimePlatform.IPhonePlayer)
+            {
+                unionUserInfo["svrNum"] = "1";
+            }
+            else if (Application.platform == RuntimePlatform.Android)
+            {
+                unionUserInfo["svrNum"] = "0";
+            }
+            else if (Application.platform == RuntimePlatform.WindowsEditor)
+            {
+                unionUserInfo["svrNum"] = "0";
+            }
+           
+            if (RegionInfo.CurrentRegion.Name=="CN")
+            { 
+                unionUserInfo["isRealAuth"] = "false";
+            }
+            else
+            {
+                unionUserInfo["isRealAuth"] = "true";
+            }
+            unionUserInfo["accountProcess"] = "0";
+            
+            return unionUserInfo;
+        }
+        
+        private void registerSettle(JsonData platformUerInfo, int platformType)
+        {
+            JsonData unionUserInfo=getUnionUserInfoByMulPlatform(platformUerInfo, platformType);
+            
+            BDebug.Log("userInfo commitInsert1");
+            JsonData login_u=new JsonData();
+            string str = JsonMapper.ToJson(unionUserInfo, false);
+            login_u["data"]= str;
+            string api_2 = "hall/userInfoInsert";  
+            BDebug.Log("userInfoInsert2   "+JsonMapper.ToJson(unionUserInfo, false)); 
+            BasicPromise.Post(PathTools.SvrPath+api_2, JsonMapper.ToJson(login_u, false),
+                (userInsertResponse => {
+                    if (userInsertResponse.CompareTo("multiLogin")==0)
+                    {
+                        Debug.Log("multiLogin   ");
+                        ExceptionSettle.multiLogin();
+                        return;
+                    }
+
+                    Debug.Log("login   ");
+                    JsonData login=new JsonData();
+                    login["platformId"] = platformType==0 ? unionUserInfo["qqID"].ToString() : unionUserInfo["wechatID"].ToString();
+                    login["type"] = platformType==0 ? "qq" : "wechat";
+                    login["svrNum"] = unionUserInfo["svrNum"];
+
+                    string api = "user/login";
+
+                    BDebug.Log("注册   "+JsonMapper.ToJson(login, false));
+                    BasicPromise.Post( PathTools.SvrPath+api, JsonMapper.ToJson(login, false)
+                        , (loginResponse => {
+                            BDebug.Log("login1   "+loginResponse);
+                            if (loginResponse.CompareTo("null")==0)
+                            {
+                                BDebug.Log("出问题了");
+                                return;
+
+                            }
+                            string gU = loginResponse;
+                            Debug.Log("login2   "+gU);
+                            IValueData userInfo=ValueManager.Inst.getValueDataField(ValueDataEnum.UserInfo);
+                            JsonData gUU = JsonMapper.ToObject(gU);
+                            userInfo.setValue("userId", gUU["userid"].ToString());
+                            userInfo.setValue("qqID", gUU["qqid"].ToString());
+                            userInfo.setValue("wechatID", gUU["wechatid"].ToString());
+                            userInfo.setValue("nickname", gUU["nickName"].ToString());
+                            userInfo.setValue("passward", gUU["passward"].ToString());
+                            userInfo.setValue("signState", gUU["signstate"].ToString());
+                            userInfo.setValue("sessionid", gUU["sessionid"].ToString());
+                            userInfo.setValue("headPortraitUrl", gUU["headportraiturl"].ToString());
+                            userInfo.setValue("svrNum", gUU["svrNum"].ToString());
+                            userInfo.setValue("isRealAuth", gUU["isRealAuth"].ToString());
+                            userInfo.setValue("accountProcess", gUU["accountProcess"].ToString());
+                            
+                            BDebug.Log("login3    "+userInfo.getValue("userId").singleResult);
+
+                            IValueData gameInfo=ValueManager.Inst.getValueDataField(ValueDataEnum.GameInfo);
+                            gameInfo.setValue("strHp","10");
+                            gameInfo.setValue("sanHp","10");
+                            gameInfo.setValue("strAtk","10");
+                            gameInfo.setValue("strDen","10");
+                            gameInfo.setValue("sanAtk","10");
+                            gameInfo.setValue("sanDen","10");
+                            gameInfo.setValue("relFrgValue","10");
+                            gameInfo.setValue("role","0");
+                            gameInfo.setValue("rainbow","0");
+                            gameInfo.setValue("faction",RandomTools.getRandomInt(0,4).ToString());
+                            gameInfo.setValue("totalCleMonsNum","0");
+                            gameInfo.setValue("props",new List<string>());
+                            gameInfo.setValue("skills",new List<string>());
+                            List<string> scoreItemIdList = new List<string>();
+                            List<string> storyScoreList = new List<string>();
+                            JsonData jsonData = JsonRelatedManager.Inst.basicConfig["story"];
+                            List<string> starttimeDataList = new List<string>();
+                            for (int i = 0; i <jsonData.Count; i++)
+                            {
+                                storyScoreList.Add("0");
+                                starttimeDataList.Add("2000-01-01 01:01:01");
+                            }
+                            gameInfo.setValue("scoreItemId",scoreItemIdList);
+                            gameInfo.setValue("storyScore",storyScoreList);
+                            
+                            
+                            ApiModelManager.Inst.getApiInst<HallApiModel>(1)
+                                .storyQuickInsert(starttimeDataList);
+
+                            ApiModelManager.Inst.getApiInst<HallApiModel>(1)
+                                .advBoxInsert("2000-01-01 01:01:01");
+                            
+                            gameInfo.commitInsert();
+
+                            IValueData gameSetting=ValueManager.Inst.getValueDataField(ValueDataEnum.GameSetting);
+                            gameSetting.setValue("curLan","Ch");
+                            gameSetting.setValue("bgmVolume","10");
+                            gameSetting.setValue("effectVolume","10");
+                            gameSetting.commitInsert();
+
+                            IValueData advInfo=ValueManager.Inst.getValueDataField(ValueDataEnum.AdvInfo);
+                            advInfo.setValue("purify","100");
+                            advInfo.setValue("recoverySpeed","0.01");
+                            advInfo.commitInsert();
+                        }), exception => {BDebug.Log("login5   "+exception);} );
+                    
+                }), exception => {} );//注册账号error信息
+            
+           
+        }
+    }
+    
+    /// <summary>
+    ///异常处理 
+    /// </summary>
+    public class ExceptionSettle
+    {
+        /// <summary>
+        /// 多点登录处理
+        /// </summary>
+        public static void multiLogin()
+        {
+            UnityUtils.UIInvokeUtil(()=>
+            {
+                UIManager.Inst.SendMessage(WindowEnum.GeneralDialogWindow,new GeneralWindowMessage(JsonRelatedManager.Inst.getAStringByBasicConfig("000049")));
+                ScreenViewManager.Inst.MainLayer.BeginNavTo(ScreenViewEnum.Login);
+                
+                
+            },3f);
+        }
+    }
+     
+    
+    
+    
+   
+}

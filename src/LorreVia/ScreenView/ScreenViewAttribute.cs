@@ -1,0 +1,11 @@
+using LorreVia.Mgr;
+
+namespace LorreVia.ScreenView
+{
+    public class ScreenViewAttribute : ManagerAttribute
+    {
+        public ScreenViewAttribute(int intTag) : base(intTag)
+        {
+        }
+    }
+}
