@@ -9,7 +9,7 @@ namespace DistortionMission
     /// Resolves one exchange of attacks: the O side hits the E side and the E side hits back, each
     /// by its own hit class.
     /// </summary>
-    [EventEffect(EventEffectEnum.AtkToBoth, "受击方类型，防御方类型")]
+    [EventEffect((int)EventEffectEnum.AtkToBoth, "受击方类型，防御方类型")]
     public class AtkToBoth : IEventEffect
     {
         /// <summary>

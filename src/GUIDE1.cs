@@ -4,7 +4,6 @@ using LorreVia.UFlux.View;
 using UnityEngine;
 using static UnityEngine.UI.Button;
 using DistortionMission;
-using DM;
 using UnityEngine.UI;
 
 namespace DistortionMission

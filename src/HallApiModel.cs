@@ -15,7 +15,7 @@ namespace DistortionMission
     using LorreVia.Mgr;
 
 
-    [Api(1)]
+    [Api(1, "")]
     public class HallApiModel
     {
         public HallApiModel(string url)

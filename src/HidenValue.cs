@@ -11,7 +11,7 @@ namespace DistortionMission
     /// Arguments are read in pairs: the first of each pair names a value to hide, the second is
     /// only logged.
     /// </summary>
-    [EventEffect(EventEffectEnum.HidenValue, "入参0：隐藏值，入参1：隐藏值，以此类推")]
+    [EventEffect((int)EventEffectEnum.HidenValue, "入参0：隐藏值，入参1：隐藏值，以此类推")]
     public class HidenValue : IEventEffect
     {
         public void excuteEffect(List<string> outputArgs, List<string> inputputArgs)
@@ -21,7 +21,7 @@ namespace DistortionMission
             // pairs (0,1) and (2,3) are used and the last is skipped.
             for (int i = 0; i < inputputArgs.Count-1; i++)
             {
-                storyInfo.setValue("is"+inputputArgs[i] + "Show", "false");
+                storyInfo.setValue("is"+char.ToUpper(inputputArgs[i][0])+inputputArgs[i].Substring(1) + "Show", "false");
                 i++;
                 BDebug.Log("InitValue excuteEffect   " +inputputArgs[i]);
             }

@@ -4,11 +4,6 @@ using LorreVia.Mgr;
 
 namespace DistortionMission
 {
-    public enum ValueDataResultTypeEnum
-    {
-        pureString,
-        numberString
-    }
     /// <summary>
     /// 数据属性类型字符串
     /// </summary>

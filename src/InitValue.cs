@@ -12,7 +12,7 @@ namespace DistortionMission
             for (int i = 0; i < inputputArgs.Count-1; i++)
             {
                 vData.setValue(inputputArgs[i]+"ShowText",JsonRelatedManager.Inst.getAString(inputputArgs[i+1]));
-                vData.setValue("is"+inputputArgs[i]+"Show","true");
+                vData.setValue("is"+char.ToUpper(inputputArgs[i][0])+inputputArgs[i].Substring(1)+"Show","true");
                 i++;
                 BDebug.Log("InitValue excuteEffect   " + inputputArgs[i]);
             }

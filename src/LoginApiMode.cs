@@ -25,7 +25,7 @@ namespace DistortionMission
             wc.AddField("id", "1");
             wc.AddField("pass", "1234"); 
          
-            BasicPromise.Get("http://203.0.113.10:8082/role/login?id="+id+"&pass="+pass
+            BasicPromise.Get(PathTools.SvrPath+"role/login?id="+id+"&pass="+pass
                 , (response =>
                 {
 
@@ -52,7 +52,7 @@ namespace DistortionMission
             string api = "user/register";
 
            BasicPromise.Post(PathTools.SvrPath+api,
-                JsonMapper.ToJson(platformUserInfo, false), (response =>
+                JsonMapper.ToJson(platformUserInfo), (response =>
                 {
                     string str = AESUtils.Decrypt(response);
 
@@ -99,8 +99,8 @@ namespace DistortionMission
             rInfo["type"] = platformType==0 ? "qq" : "wechat";
 
             string api = "user/login";
-            BDebug.Log("login检测   "+JsonMapper.ToJson(rInfo, false));
-            BasicPromise.Post(PathTools.SvrPath+api, JsonMapper.ToJson(rInfo, false),
+            BDebug.Log("login检测   "+JsonMapper.ToJson(rInfo));
+            BasicPromise.Post(PathTools.SvrPath+api, JsonMapper.ToJson(rInfo),
             (response => {
                   
                 if (response.CompareTo("null")==0)
@@ -265,11 +265,11 @@ namespace DistortionMission
             
             BDebug.Log("userInfo commitInsert1");
             JsonData login_u=new JsonData();
-            string str = JsonMapper.ToJson(unionUserInfo, false);
+            string str = JsonMapper.ToJson(unionUserInfo);
             login_u["data"]= str;
             string api_2 = "hall/userInfoInsert";  
-            BDebug.Log("userInfoInsert2   "+JsonMapper.ToJson(unionUserInfo, false)); 
-            BasicPromise.Post(PathTools.SvrPath+api_2, JsonMapper.ToJson(login_u, false),
+            BDebug.Log("userInfoInsert2   "+JsonMapper.ToJson(unionUserInfo)); 
+            BasicPromise.Post(PathTools.SvrPath+api_2, JsonMapper.ToJson(login_u),
                 (userInsertResponse => {
                     if (userInsertResponse.CompareTo("multiLogin")==0)
                     {
@@ -286,8 +286,8 @@ namespace DistortionMission
 
                     string api = "user/login";
 
-                    BDebug.Log("注册   "+JsonMapper.ToJson(login, false));
-                    BasicPromise.Post( PathTools.SvrPath+api, JsonMapper.ToJson(login, false)
+                    BDebug.Log("注册   "+JsonMapper.ToJson(login));
+                    BasicPromise.Post( PathTools.SvrPath+api, JsonMapper.ToJson(login)
                         , (loginResponse => {
                             BDebug.Log("login1   "+loginResponse);
                             if (loginResponse.CompareTo("null")==0)

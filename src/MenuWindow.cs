@@ -319,9 +319,9 @@ namespace DistortionMission
 
                         string reward = ManagerBase<JsonRelatedManager, JsonRelatedAttribute>.Inst.basicConfig["story"][index]["quick"].ToString();
 
-                        // frag is stored as a string, so it is parsed, summed and written back,
+                        // relFrgValue is stored as a string, so it is parsed, summed and written back,
                         // then committed.
-                        this.gameInfo.setValue("frag", (int.Parse(this.gameInfo.getValue("frag").singleResult) + int.Parse(reward)).ToString());
+                        this.gameInfo.setValue("relFrgValue", (int.Parse(this.gameInfo.getValue("relFrgValue").singleResult) + int.Parse(reward)).ToString());
                         this.gameInfo.commitChange();
 
                         ManagerBase<UIManager, UIAttribute>.Inst.SendMessage(

@@ -10,7 +10,7 @@ namespace DistortionMission
     /// Window bound to the view id and prefab path in the attribute; its fields are resolved from
     /// those transform paths, so renaming a child in the prefab breaks the binding.
     /// </summary>
-    [UI(ViewConst.PersonInfoWindow, "Prefabs/Window/Hall/PersonInfoWindow")]
+    [UI((int)WindowEnum.PersonInfoWindow, "Prefabs/Window/Hall/PersonInfoWindow")]
     public class PersonInfoWindow : AWindow<PersonInfoWindowState>
     {
         #region 初始化

@@ -6,7 +6,7 @@ using Object = System.Object;
 
 namespace DistortionMission
 {
-    [ValueDataAttribute(XmlValueDataEnum.UserInfo, AssignMethodEnum.internetAssign, "")]
+    [ValueDataAttribute(ValueDataEnum.UserInfo, AssignMethodEnum.internetAssign, "")]
     public class UserInfo : BasicValueData
     {
         //多重身份登录

@@ -15,10 +15,14 @@ namespace DistortionMission
         /// <summary>
         /// assignMethod and assignUrlPath are exposed read-only for whoever reads the attribute.
         /// </summary>
-        public ValueDataAttribute(int intTag, AssignMethodEnum assignMethod ,string assignUrlPath) : base(intTag)
+        public ValueDataAttribute(int valueDataId, AssignMethodEnum assignMethodEnum ,string assignUrlPath = "") : base(valueDataId)
         {
-            this.assignMethod = assignMethod;
+            this.assignMethod = assignMethodEnum;
             this.assignUrlPath = assignUrlPath;
+        }
+
+        public ValueDataAttribute(ValueDataEnum valueDataId, AssignMethodEnum assignMethodEnum, string assignUrlPath = "") : this((int)valueDataId, assignMethodEnum, assignUrlPath)
+        {
         }
     }
 }
