@@ -78,9 +78,10 @@ public static class Player
             {
                 busyUntil = now + Run(parts);
             }
-            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+            catch (Exception e)
             {
-                Console.WriteLine(Help);
+                // As in the engine, an exception in a handler is logged and the frames go on.
+                UnityEngine.Debug.LogException(e);
             }
         }
         Console.WriteLine("player ended");
@@ -89,7 +90,13 @@ public static class Player
     /// <summary>Runs one command; returns how many seconds to keep the frames running before the next.</summary>
     private static double Run(string[] parts)
     {
-        switch (parts.Length == 0 ? "" : parts[0])
+        var needs = new Dictionary<string, int> { { "show", 1 }, { "quit", 1 }, { "wait", 2 }, { "click", 2 }, { "slider", 3 }, { "dropdown", 3 } };
+        if (parts.Length == 0 || !needs.ContainsKey(parts[0]) || parts.Length < needs[parts[0]])
+        {
+            Console.WriteLine(Help);
+            return 0;
+        }
+        switch (parts[0])
         {
             case "show":
                 Show(uiRoot, 0);
@@ -125,12 +132,14 @@ public static class Player
                 }
                 return 0.2;
             default:
-                Console.WriteLine(Help);
                 return 0;
         }
     }
 
-    /// <summary>The Nth active control whose path under UIRoot ends with the given path.</summary>
+    /// <summary>
+    /// The Nth active control whose path under UIRoot ends with the given path ("(Clone)" left out
+    /// of names).
+    /// </summary>
     private static T Find<T>(string path, int n) where T : Component
     {
         var found = new List<T>();
@@ -151,9 +160,9 @@ public static class Player
             {
                 continue;
             }
-            string childPath = prefix + "/" + child.name;
+            string childPath = prefix + "/" + child.name.Replace("(Clone)", "");
             var control = child.GetComponent<T>();
-            if (control != null && childPath.EndsWith("/" + path))
+            if (control != null && childPath.EndsWith("/" + path.Replace("(Clone)", "")))
             {
                 found.Add(control);
             }
@@ -165,7 +174,7 @@ public static class Player
     {
         foreach (Transform child in t)
         {
-            if (!child.gameObject.activeSelf)
+            if (!child.gameObject.activeSelf || !(child is RectTransform))
             {
                 continue;
             }
