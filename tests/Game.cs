@@ -56,10 +56,11 @@ public static class Game
     /// <summary>Frames over simulated seconds.</summary>
     public static void Step(float seconds)
     {
-        for (float t = 0; t < seconds; t += 0.05f)
+        for (int i = 0; i < Math.Round(seconds / 0.05f); i++)
         {
             EngineLoop.Step(0.05f);
         }
+        EngineLoop.Step(0.001f);
     }
 
     /// <summary>Short frames, in real time too, until the condition holds (replies come in).</summary>
@@ -68,7 +69,7 @@ public static class Game
         var clock = Stopwatch.StartNew();
         while (!condition())
         {
-            Assert.True(clock.Elapsed.TotalSeconds < seconds, "timed out");
+            Assert.True(clock.Elapsed.TotalSeconds < seconds, "timed out; log ends: " + string.Join("\n", Log.FindAll(l => !l.StartsWith("bp")).GetRange(Math.Max(0, Log.FindAll(l => !l.StartsWith("bp")).Count - 25), Math.Min(25, Log.FindAll(l => !l.StartsWith("bp")).Count))));
             Thread.Sleep(5);
             EngineLoop.Step(0.001f);
         }
@@ -150,10 +151,13 @@ public static class Game
     public static void LoginToHall(string button = "startButton")
     {
         ToLogin();
+        Value(ValueDataEnum.AdvInfo).setValue("recoverySpeed", (string)null);
         Click(button);
         WaitFor(() => Shown("HallMainWindow") || Shown("GeneralDialogWindow/content"));
         if (!Shown("HallMainWindow"))
         {
+            // the registration goes on until its last insert
+            WaitFor(() => Value(ValueDataEnum.AdvInfo).getValue("recoverySpeed").singleResult != null);
             Settle();
             Click("GeneralDialogWindow/confirmButton");
             Click(button);

@@ -59,7 +59,7 @@ public class GameServer
                     var context = listener.GetContext();
                     ThreadPool.QueueUserWorkItem(_ => Handle(context));
                 }
-                catch (HttpListenerException)
+                catch (Exception e) when (e is HttpListenerException || e is ObjectDisposedException)
                 {
                     return;
                 }
