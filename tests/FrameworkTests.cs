@@ -13,8 +13,6 @@ public class ProbeState : APropsBase
 {
     [ComponentValueBind("desc", typeof(Text), "text")]
     public string desc = "";
-    [ComponentValueBind("bg", typeof(Image), "overrideSprite")]
-    public string bg = "";
     [ComponentValueBind("purifySlider", typeof(Slider), "value")]
     public float purify;
     [ComponentValueBind("purifyButton", typeof(Button), "onClick")]
@@ -55,7 +53,6 @@ public class FrameworkTests
         window.Open();
         bool acted = false;
         window.Props.desc = "hello";
-        window.Props.bg = "Test/probe";
         window.Props.purify = 0.25f;
         window.Props.purifyAction = () => acted = true;
         var first = new ProcessItem { ComponentType = typeof(Component_ProcessItem), storyText = "one", process = 0.5f };
@@ -64,7 +61,6 @@ public class FrameworkTests
         window.CommitProps();
 
         Assert.Equal("hello", Game.Text("PurifyWindow/desc"));
-        Assert.Equal(4, Game.Find<Image>("PurifyWindow/bg").overrideSprite.texture.width);
         Assert.Equal(0.25f, Game.Find<Slider>("PurifyWindow/purifySlider").value);
         Assert.Equal(0.25f, window.sliderSeen);
         Game.Click("PurifyWindow/purifyButton");
@@ -84,6 +80,13 @@ public class FrameworkTests
         Assert.Equal("one again", Game.Text("PurifyWindow/ScrollView/Viewport/Content/processItem/storyText"));
         window.Destroy();
         Assert.False(Game.Shown("PurifyWindow/desc"));
+
+        var story = new AWindow<StoryWindowState>("Prefabs/Window/Story/StoryWindow");
+        story.Load();
+        story.Props.bg = "Test/probe";
+        story.CommitProps();
+        Assert.Equal(4, story.Transform.Find("bg").GetComponent<Image>().overrideSprite.texture.width);
+        story.Destroy();
     }
 
     [Fact]

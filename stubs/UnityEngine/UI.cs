@@ -176,8 +176,4 @@ namespace UnityEngine.UI
 
         public Vector2 spacing { get; set; }
     }
-
-    public class ScrollRect : Behaviour
-    {
-    }
 }
