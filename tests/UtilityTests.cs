@@ -109,8 +109,12 @@ public class UtilityTests
         Game.WaitFor(() => rejected != null);
         Assert.Contains("refused", rejected);
 
+        var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+        probe.Stop();
         var listener = new HttpListener();
-        listener.Prefixes.Add("http://127.0.0.1:18093/");
+        listener.Prefixes.Add(url);
         listener.Start();
         new Thread(() =>
         {
@@ -120,7 +124,7 @@ public class UtilityTests
             context.Response.Close();
         }).Start();
         Sprite sprite = null;
-        BasicPromise.GetPic("http://127.0.0.1:18093/icon.png", s => sprite = s, e => { });
+        BasicPromise.GetPic(url + "icon.png", s => sprite = s, e => { });
         Game.WaitFor(() => sprite != null);
         listener.Stop();
         Assert.Equal(8, sprite.rect.width);
