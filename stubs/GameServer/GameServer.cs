@@ -78,7 +78,7 @@ public class GameServer
         string reply;
         try
         {
-            if (context.Request.HttpMethod == "GET")
+            if (context.Request.HttpMethod == "GET" && path == "role/login")
             {
                 lock (stateLock)
                 {
