@@ -36,6 +36,7 @@ public static class Game
         EngineLoop.Step(0.02f);
     }
 
+    /// <summary>Starts the game once (the static constructor above) if no other call did.</summary>
     public static void Start()
     {
     }
