@@ -1,18 +1,9 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Net;
-using System.Threading;
-using cn.sharesdk.unity3d;
 using DistortionMission;
 using LitJson;
-using LorreVia.Hotfix.Adaptor;
-using LorreVia.Hotfix.Reflection;
 using LorreVia.UFlux;
 using LorreVia.UFlux.Collections;
 using LorreVia.UFlux.View.Props;
-using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class RowsState : APropsBase
