@@ -33,9 +33,11 @@ public class LoginTests
     {
         Game.FreshServer();
         Game.ToLogin();
+        Game.Value(ValueDataEnum.AdvInfo).setValue("recoverySpeed", (string)null);
         Game.Click("startButton");
         Game.WaitFor(() => Game.Shown("GeneralDialogWindow/content"));
         Assert.Equal("注册成功，请重新登陆", Game.Text("GeneralDialogWindow/content"));
+        Game.WaitFor(() => Game.Value(ValueDataEnum.AdvInfo).getValue("recoverySpeed").singleResult != null);
         Game.Settle();
         Game.Click("GeneralDialogWindow/confirmButton");
 
@@ -87,8 +89,9 @@ public class LoginTests
             CultureInfo.CurrentCulture.ClearCachedData();
             Game.FreshServer();
             Game.ToLogin();
+            Game.Value(ValueDataEnum.AdvInfo).setValue("recoverySpeed", (string)null);
             Game.Click("startButton");
-            Game.WaitFor(() => Game.Shown("GeneralDialogWindow/content"));
+            Game.WaitFor(() => Game.Value(ValueDataEnum.AdvInfo).getValue("recoverySpeed").singleResult != null);
             Game.Settle();
             Game.Click("GeneralDialogWindow/confirmButton");
             Game.Click("startButton");

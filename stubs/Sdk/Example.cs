@@ -7,11 +7,8 @@ public class Example
 {
     public static Example Instance { get; } = new Example();
 
-    public bool isRewardAdLoaded { get; private set; }
-
     public void LoadRewardAd()
     {
-        isRewardAdLoaded = true;
         Debug.Log("reward ad loaded");
     }
 

@@ -61,11 +61,8 @@ namespace cn.sharesdk.unity3d
 
     public class MobSDK : MonoBehaviour
     {
-        public bool isPolicyGranted { get; private set; }
-
         public void submitPolicyGrantResult(bool granted)
         {
-            isPolicyGranted = granted;
         }
     }
 

@@ -146,8 +146,6 @@ namespace UnityEngine
 
         public Vector3 localPosition { get; set; }
 
-        public Vector3 localScale { get; set; } = Vector3.one;
-
         public Transform parent
         {
             get => parentTransform;
@@ -347,9 +345,6 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
         public static int frameCount { get; private set; }
-
-        /// <summary>Scene root objects, for a host that shows the screen.</summary>
-        public static IReadOnlyList<GameObject> Roots => roots;
 
         internal static void Register(MonoBehaviour behaviour)
         {

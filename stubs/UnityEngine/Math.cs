@@ -31,7 +31,6 @@ namespace UnityEngine
 
         public Vector3(float x, float y, float z = 0) { this.x = x; this.y = y; this.z = z; }
 
-        public static Vector3 one => new Vector3(1, 1, 1);
         public override string ToString() => $"({x:F1}, {y:F1}, {z:F1})";
     }
 

@@ -52,7 +52,6 @@ namespace UnityEngine.Networking
         public DownloadHandler downloadHandler { get; set; }
         public Result result { get; private set; } = Result.InProgress;
         public string error { get; private set; }
-        public long responseCode { get; private set; }
         public bool isDone => done;
 
         public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, "GET") { downloadHandler = new DownloadHandlerBuffer() };
@@ -83,7 +82,6 @@ namespace UnityEngine.Networking
                 }
                 var response = await client.SendAsync(message);
                 var body = await response.Content.ReadAsByteArrayAsync();
-                responseCode = (long)response.StatusCode;
                 downloadHandler?.ReceiveData(body);
                 if (response.IsSuccessStatusCode)
                 {
@@ -92,7 +90,7 @@ namespace UnityEngine.Networking
                 else
                 {
                     result = Result.ProtocolError;
-                    error = "HTTP/1.1 " + responseCode + " " + response.ReasonPhrase;
+                    error = "HTTP/1.1 " + (int)response.StatusCode + " " + response.ReasonPhrase;
                 }
             }
             catch (Exception e)

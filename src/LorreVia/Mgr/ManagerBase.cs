@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using LorreVia.Hotfix.Reflection;
 
 namespace LorreVia.Mgr
@@ -72,11 +71,6 @@ namespace LorreVia.Mgr
         {
             stringClassDataMap.TryGetValue(tag, out var classData);
             return classData;
-        }
-
-        public IEnumerable<ClassData> GetAllClassDatas()
-        {
-            return intClassDataMap.Values.Concat(stringClassDataMap.Values);
         }
     }
 }
