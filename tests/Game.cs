@@ -144,6 +144,8 @@ public static class Game
     public static void ToLogin()
     {
         Start();
+        // requests of the last session end before a new login makes them stale
+        Settle();
         CloseDialogs();
         ScreenViewManager.Inst.MainLayer.BeginNavTo(ScreenViewEnum.Login);
     }
@@ -166,5 +168,7 @@ public static class Game
         }
         Settle();
         CloseDialogs();
+        // a multiLogin delay left by an earlier test's session is replaced by this one, which does nothing
+        DistortionMission.UnityUtils.UIInvokeUtil(() => { }, 0f);
     }
 }

@@ -101,8 +101,15 @@ public class GameServer
             reply = e.Message;
         }
         var bytes = Encoding.UTF8.GetBytes(reply);
-        context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-        context.Response.Close();
+        try
+        {
+            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+            context.Response.Close();
+        }
+        catch (Exception e) when (e is HttpListenerException || e is ObjectDisposedException)
+        {
+            // the server was stopped or the client went away
+        }
     }
 
     /// <summary>GET role/login?id=&amp;pass=: whether that user id exists with that password.</summary>
