@@ -39,7 +39,7 @@ namespace DistortionMission
                     initialOverTime.Add("2000-01-01 01:01:01");//添加上标准初始冻结解锁时间
                 }
             }
-            values.setValue ("oldStoryScoreList" , storyResultRecord);//将上个结果作为老数据进行存储
+            values.setValue ("storyScore" , storyResultRecord);//将补齐后的结果存回storyScore
             values.commitChange ();
             ManagerBase<ApiModelManager,ApiAttribute>.Inst.getApiInst<HallApiModel>(1).storyQuickInsert (initialOverTime);//进行快进时间的初始化，如果新添加了故事，则会将时间对应的补齐
         }

@@ -235,11 +235,11 @@ namespace DistortionMission
         /// </summary>
         public override void Close()
         {
-            base.Close();
             if (Props.purify < 1f && IsOpen)
             {
                 IEnumeratorTool.StopCoroutine(coroutineCount);
             }
+            base.Close();
         }
 
         [ButtonOnclick("purifyButton")]

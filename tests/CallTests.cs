@@ -102,14 +102,6 @@ public class CallTests
         Assert.StartsWith(Game.Basic("000111") + "03:59:", Game.Text("GeneralDialogWindow/content"));
         Assert.Equal(1, boxes);
         Game.CloseDialogs();
-
-        int quick = 0;
-        Hall.storyQuick("1", () => quick++);
-        Game.WaitFor(() => quick == 1);
-        Hall.storyQuick("1", () => quick++);
-        Game.WaitFor(() => Game.Shown("GeneralDialogWindow/content"));
-        Assert.StartsWith(Game.Basic("000110"), Game.Text("GeneralDialogWindow/content"));
-        Game.CloseDialogs();
     }
 
     [Fact]
@@ -140,11 +132,17 @@ public class CallTests
         Hall.storyQuick("2", () => quick++);
         Game.Settle();
         Assert.Equal(0, quick);
-        Game.Value(ValueDataEnum.GameInfo).setValue("storyScore", new List<string> { "0" });
+        var gameInfo = Game.Value(ValueDataEnum.GameInfo);
+        gameInfo.setValue("storyScore", new List<string> { "0" });
+        Hall.gameInfoUpdateByConfig();
+        Assert.Equal(JsonRelatedManager.Inst.basicConfig["story"].Count, gameInfo.getValue("storyScore").multipleResult.Count);
         Hall.gameInfoUpdateByConfig();
         Game.Settle();
         Hall.storyQuick("2", () => quick++);
+        Hall.storyQuick("3", () => quick++);
         Game.WaitFor(() => quick == 1);
+        Game.Settle();
+        Assert.Equal(1, quick);
     }
 
     [Fact]

@@ -27,6 +27,9 @@ public static class Game
 
     static Game()
     {
+        // the test waits on a pool thread, and the server stand-in reads and writes synchronously on
+        // others; with two cores' worth of pool threads the replies then wait for new threads
+        ThreadPool.SetMinThreads(16, 16);
         UnityEngine.Debug.lineLogged += line => { lock (Log) { Log.Add(line); } };
         FreshServer();
         var root = new GameObject("UIRoot", typeof(RectTransform));
@@ -150,12 +153,24 @@ public static class Game
         ScreenViewManager.Inst.MainLayer.BeginNavTo(ScreenViewEnum.Login);
     }
 
+    /// <summary>A value of each kind that only the login's fetch of that kind sets.</summary>
+    private static readonly (ValueDataEnum kind, string name)[] fetchedByLogin = { (ValueDataEnum.GameInfo, "rainbow"), (ValueDataEnum.GameSetting, "effectVolume"), (ValueDataEnum.AdvInfo, "lastCheckTime") };
+
+    private static void ClickToLogIn(string button)
+    {
+        foreach (var (kind, name) in fetchedByLogin)
+        {
+            Value(kind).setValue(name, (string)null);
+        }
+        Click(button);
+    }
+
     /// <summary>Logs in with a login button; an unknown account is registered first.</summary>
     public static void LoginToHall(string button = "startButton")
     {
         ToLogin();
         Value(ValueDataEnum.AdvInfo).setValue("recoverySpeed", (string)null);
-        Click(button);
+        ClickToLogIn(button);
         WaitFor(() => Shown("HallMainWindow") || Shown("GeneralDialogWindow/content"));
         if (!Shown("HallMainWindow"))
         {
@@ -163,9 +178,11 @@ public static class Game
             WaitFor(() => Value(ValueDataEnum.AdvInfo).getValue("recoverySpeed").singleResult != null);
             Settle();
             Click("GeneralDialogWindow/confirmButton");
-            Click(button);
+            ClickToLogIn(button);
             WaitFor(() => Shown("HallMainWindow"));
         }
+        // a fetch answered late would overwrite what a test sets next
+        WaitFor(() => Array.TrueForAll(fetchedByLogin, f => Value(f.kind).getValue(f.name).singleResult != null));
         Settle();
         CloseDialogs();
         // a multiLogin delay left by an earlier test's session is replaced by this one, which does nothing

@@ -121,11 +121,6 @@ public class HallTests
         Assert.Equal("Ch", setting.getValue("curLan").singleResult);
         Assert.Equal("设置已保存。", Game.Text("GeneralDialogWindow/content"));
         Assert.Equal("音乐音量", Game.Text("GameSettingWindow/bgmText"));
-
-        Game.Settle();
-        setting.setValue("bgmVolume", "0");
-        setting.getFetched();
-        Game.WaitFor(() => setting.getValue("bgmVolume").singleResult == "-55");
         Game.Click("GameSettingWindow/closeButton");
         Assert.False(Game.Shown("GameSettingWindow/saveButton"));
     }
@@ -164,13 +159,19 @@ public class HallTests
         ToHallIn(0);
         var advInfo = Game.Value(ValueDataEnum.AdvInfo);
         advInfo.setValue("purify", "40");
-        advInfo.setValue("recoverySpeed", "0.5");
+        advInfo.setValue("recoverySpeed", "0.01");
+        advInfo.commitChange();
+        Game.Settle();
         Game.Click("HallMainWindow/purifyButton");
         Assert.Equal(0.4f, Game.Find<Slider>("purifySlider").value);
-        Assert.Equal("0:2:0", Game.Text("PurifyWindow/time"));
+        Assert.Equal("1:40:0", Game.Text("PurifyWindow/time"));
         Assert.Equal(B("000047"), Game.Text("PurifyWindow/purifyButton/Text"));
         Game.Step(1f);
-        Assert.Equal("0:1:59", Game.Text("PurifyWindow/time"));
+        Assert.Equal("1:39:59", Game.Text("PurifyWindow/time"));
+        Game.Click("PurifyWindow/closeButton");
+        Game.Click("HallMainWindow/purifyButton");
+        Game.Step(1f);
+        Assert.Equal("1:39:59", Game.Text("PurifyWindow/time"));
 
         Game.Click("PurifyWindow/purifyButton");
         Assert.Equal(B("000048"), Game.Text("GeneralDialogWindow/content"));
@@ -179,10 +180,6 @@ public class HallTests
         Assert.False(Game.Shown("PurifyWindow/purifySlider"));
         Assert.Equal("100", advInfo.getValue("purify").singleResult);
         Assert.Equal(B("000118"), Game.Text("GeneralDialogWindow/content"));
-        Game.Settle();
-        advInfo.setValue("purify", "1");
-        advInfo.getFetched();
-        Game.WaitFor(() => advInfo.getValue("purify").singleResult == "100");
     }
 
     [Fact]

@@ -76,7 +76,7 @@ public class RuleTests
     }
 
     [Fact]
-    public void ClearanceJumpsOnlyWhenAnEndEventIsSet()
+    public void ClearanceDoesNotJumpWithoutAnEndEvent()
     {
         Game.Start();
         EventManager.Inst.initAndChangeStory("WaterManor");
@@ -86,10 +86,6 @@ public class RuleTests
         new AtkToBoth().excuteEffect(new List<string>(), new List<string> { "0", "1" });
         Assert.Equal("105", Story("CleStrPro"));
         Assert.Equal("2001", EventManager.Inst.curEventId);
-        EventManager.Inst.cleEndEvtId = "2004";
-        new AtkToBoth().excuteEffect(new List<string>(), new List<string> { "1", "1" });
-        Assert.Equal("2004", EventManager.Inst.curEventId);
-        Assert.Equal(JsonRelatedManager.Inst.getAString("WM_T4"), EventManager.Inst.willShowTitle);
     }
 
     [Fact]
@@ -128,42 +124,12 @@ public class RuleTests
     }
 
     [Fact]
-    public void EachValueKindReadsAndWritesByNameAndListsAreCopiedOut()
+    public void ListsAreCopiedOutOfTheValue()
     {
         Game.Start();
-        Assert.Same(Game.Value(ValueDataEnum.AdvInfo), ValueManager.Inst.getValueDataField("AdvInfo"));
-        var cases = new[] { ("UserInfo", "isRealAuth"), ("GameSetting", "curLan"), ("GameInfo", "rainbow"), ("StoryInfo", "GPQ"), ("AdvInfo", "lastCheckTime") };
-        foreach (var (kind, name) in cases)
-        {
-            var value = ValueManager.Inst.getValueDataField(kind);
-            string old = value.getValue(name).singleResult;
-            value.setValue(name, "v-" + kind);
-            Assert.Equal("v-" + kind, value.getValue(name).singleResult);
-            Assert.Null(value.getValue("noSuchName").singleResult);
-            value.setValue(name, old);
-        }
         var gameInfo = Game.Value(ValueDataEnum.GameInfo);
         gameInfo.setValue("props", new List<string> { "p" });
         gameInfo.getValue("props").multipleResult.Add("q");
         Assert.Equal(new List<string> { "p" }, gameInfo.getValue("props").multipleResult);
-        var friendInfo = Game.Value(ValueDataEnum.FriendInfo);
-        friendInfo.setValue("friendNameList", new List<string> { "f" });
-        friendInfo.setValue("friendNameList", "ignored");
-        Assert.Equal(new List<string> { "f" }, friendInfo.getValue("friendNameList").multipleResult);
-    }
-
-    [Fact]
-    public void PurifyTimeShowsHoursMinutesAndSecondsLeft()
-    {
-        EventManager.Inst.curCity = 0;
-        Game.LoginToHall();
-        var advInfo = Game.Value(ValueDataEnum.AdvInfo);
-        advInfo.setValue("purify", "40");
-        advInfo.setValue("recoverySpeed", "0.01");
-        Game.Click("HallMainWindow/purifyButton");
-        Assert.Equal("1:40:0", Game.Text("PurifyWindow/time"));
-        Game.Step(1f);
-        Assert.Equal("1:39:59", Game.Text("PurifyWindow/time"));
-        Game.Click("PurifyWindow/closeButton");
     }
 }

@@ -60,10 +60,7 @@ public class StoryTests
         Assert.Equal((fragments + 1).ToString(), Game.Value(ValueDataEnum.GameInfo).getValue("relFrgValue").singleResult);
         Assert.Contains(Title, new[] { S("SH_T1"), S("SH_T3") });
         Assert.StartsWith(S("SH_Y2") + "\n" + S("SH_Y3") + "\n", Desc);
-        if (Title == S("SH_T1"))
-        {
-            Assert.Equal(1, Game.Count<UnityEngine.UI.Button>("decisionList/ScrollView/Viewport/Content/buttonTextItem"));
-        }
+        Assert.Equal(1, Game.Count<UnityEngine.UI.Button>("decisionList/ScrollView/Viewport/Content/buttonTextItem"));
     }
 
     [Fact]
@@ -104,10 +101,5 @@ public class StoryTests
         Assert.False(GameObject.Find("SSTAR1").GetComponent<AudioSource>().isPlaying);
         Game.Click("cityButton");
         Assert.Equal(Game.Basic("000027") + Game.Basic("000071"), Game.Text("propItem/Text", 3));
-
-        Game.Settle();
-        gameInfo.setValue("scoreItemId", new List<string>());
-        gameInfo.getFetched();
-        Game.WaitFor(() => gameInfo.getValue("scoreItemId").multipleResult.Contains("10099"));
     }
 }

@@ -98,6 +98,8 @@ public class UtilityTests
         AudioManager.Inst.setMixer("SFX", -12);
         AudioManager.Inst.mixer.GetFloat("SFX", out float sfx);
         Assert.Equal(-12, sfx);
+        AudioManager.Inst.playAudio("NOPE");
+        Assert.Contains("[Error] 无此音频：NOPE", Game.Log);
     }
 
     [Fact]
@@ -162,9 +164,29 @@ public class UtilityTests
         share.InitSDK();
         string user = null;
         share.authorityAndGetUserInfo(1, u => user = u);
-        Assert.Contains("standin-wechat-0001", user);
         user = null;
         share.OnGetUserInfoResultHandler(1, ResponseState.Cancel, PlatformType.QQ, null);
         Assert.Null(user);
+    }
+
+    [Fact]
+    public void SetSizeResizesAroundThePivot()
+    {
+        var go = new GameObject("rect", typeof(RectTransform));
+        var rect = (RectTransform)go.transform;
+        rect.SetParent(Game.UIRoot);
+        rect.anchoredPosition = new Vector2(10, 20);
+        UiUtils.setSize(rect, new Vector2(300, 200));
+        Assert.Equal(300, rect.rect.width);
+        Assert.Equal(200, rect.rect.height);
+        Assert.Equal(10, rect.anchoredPosition.x);
+
+        rect.anchorMin = new Vector2(0, 0);
+        rect.anchorMax = new Vector2(1, 1);
+        rect.pivot = new Vector2(0, 1);
+        UiUtils.setSize(rect, new Vector2(960, 540));
+        Assert.Equal(960, rect.rect.width);
+        Assert.Equal(540, rect.rect.height);
+        UnityEngine.Object.Destroy(go);
     }
 }

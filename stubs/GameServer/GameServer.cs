@@ -76,6 +76,7 @@ public class GameServer
     {
         string path = context.Request.Url.AbsolutePath.Trim('/');
         string reply;
+        int status = 200;
         try
         {
             if (context.Request.HttpMethod == "GET" && path == "role/login")
@@ -97,12 +98,13 @@ public class GameServer
         }
         catch (Exception e)
         {
-            context.Response.StatusCode = path.Length == 0 || e is KeyNotFoundException ? 404 : 500;
+            status = path.Length == 0 || e is KeyNotFoundException ? 404 : 500;
             reply = e.Message;
         }
         var bytes = Encoding.UTF8.GetBytes(reply);
         try
         {
+            context.Response.StatusCode = status;
             context.Response.OutputStream.Write(bytes, 0, bytes.Length);
             context.Response.Close();
         }

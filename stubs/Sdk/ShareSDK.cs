@@ -10,14 +10,11 @@ namespace cn.sharesdk.unity3d
     {
         QQ,
         WeChat,
-        Any,
     }
 
     public enum ResponseState
     {
-        Begin,
         Completed,
-        Fail,
         Cancel,
     }
 

@@ -102,7 +102,7 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
 
-        /// <summary>Finds an active object by name, or by path from a root object.</summary>
+        /// <summary>Finds an active object by name.</summary>
         public static GameObject Find(string name)
         {
             foreach (var root in EngineLoop.roots.ToList())
@@ -115,8 +115,7 @@ namespace UnityEngine
                 {
                     return root;
                 }
-                var found = root.transform.SelfAndDescendants().FirstOrDefault(t => t.name == name && t.gameObject.activeInHierarchy)
-                            ?? (name.Contains('/') && name.StartsWith(root.name + "/") ? root.transform.Find(name.Substring(root.name.Length + 1)) : null);
+                var found = root.transform.SelfAndDescendants().FirstOrDefault(t => t.name == name && t.gameObject.activeInHierarchy);
                 if (found != null)
                 {
                     return found.gameObject;
@@ -146,15 +145,7 @@ namespace UnityEngine
 
         public Vector3 localPosition { get; set; }
 
-        public Transform parent
-        {
-            get => parentTransform;
-            set => SetParent(value);
-        }
-
-        public int childCount => children.Count;
-
-        public Transform GetChild(int index) => children[index];
+        public Transform parent => parentTransform;
 
         public void SetParent(Transform newParent) => SetParent(newParent, true);
 
@@ -303,7 +294,6 @@ namespace UnityEngine
         internal float resumeTime;
         internal int resumeFrame;
         internal bool stopped;
-        internal bool done;
     }
 
     public sealed class WaitForSeconds : YieldInstruction
@@ -316,11 +306,6 @@ namespace UnityEngine
         }
     }
 
-    public abstract class CustomYieldInstruction
-    {
-        public abstract bool keepWaiting { get; }
-    }
-
     public class AsyncOperation : YieldInstruction
     {
         public virtual bool isDone { get; internal set; }
@@ -328,7 +313,6 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float time => EngineLoop.time;
         public static float deltaTime => EngineLoop.deltaTime;
     }
 
@@ -400,10 +384,6 @@ namespace UnityEngine
                     return time >= c.resumeTime;
                 case AsyncOperation op:
                     return op.isDone;
-                case CustomYieldInstruction custom:
-                    return !custom.keepWaiting;
-                case Coroutine other:
-                    return other.done || other.stopped;
                 default:
                     return frameCount >= c.resumeFrame;
             }
@@ -443,7 +423,6 @@ namespace UnityEngine
                 }
                 return;
             }
-            c.done = true;
             coroutines.Remove(c);
         }
 

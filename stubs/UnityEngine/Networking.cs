@@ -32,10 +32,6 @@ namespace UnityEngine.Networking
         private readonly Dictionary<string, string> headers = new Dictionary<string, string>();
         private volatile bool done;
 
-        public UnityWebRequest()
-        {
-        }
-
         public UnityWebRequest(string url) : this(url, "GET")
         {
         }

@@ -10,8 +10,8 @@ namespace UnityEngine
 {
     public static class Resources
     {
-        /// <summary>Folder the assets are read from; a host may point it elsewhere.</summary>
-        public static string root { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
+        /// <summary>Folder the assets are read from.</summary>
+        private static readonly string root = Path.Combine(AppContext.BaseDirectory, "Resources");
 
         private static readonly Dictionary<string, Type> componentTypes = new Dictionary<string, Type>();
 
@@ -196,7 +196,7 @@ namespace UnityEngine.Audio
         {
             foreach (var g in data["groups"].AsArray())
             {
-                groups.Add(new AudioMixerGroup { name = (string)g, audioMixer = this });
+                groups.Add(new AudioMixerGroup { name = (string)g });
             }
             foreach (var p in data["exposed"].AsArray())
             {
@@ -221,6 +221,5 @@ namespace UnityEngine.Audio
 
     public class AudioMixerGroup : Object
     {
-        public AudioMixer audioMixer { get; internal set; }
     }
 }

@@ -93,7 +93,5 @@ namespace LorreVia.UFlux
     public enum UILayer
     {
         Bottom,
-        Center,
-        Top,
     }
 }

@@ -1,4 +1,3 @@
-using System.Collections;
 using System.Collections.Generic;
 using LorreVia.UFlux.View.Props;
 
@@ -16,14 +15,12 @@ namespace LorreVia.UFlux.Collections
     /// <summary>
     /// 列表状态：ScrollRectAdaptor按它创建、刷新组件
     /// </summary>
-    public class PropsList<T> : IPropsList, IEnumerable<T> where T : APropsBase
+    public class PropsList<T> : IPropsList where T : APropsBase
     {
         private readonly List<T> list = new List<T>();
         private readonly HashSet<APropsBase> changedSet = new HashSet<APropsBase>();
 
         public int Count => list.Count;
-
-        public T this[int index] => list[index];
 
         public void Add(T item)
         {
@@ -47,9 +44,5 @@ namespace LorreVia.UFlux.Collections
         APropsBase IPropsList.Get(int index) => list[index];
 
         bool IPropsList.TakeChanged(APropsBase item) => changedSet.Remove(item);
-
-        public IEnumerator<T> GetEnumerator() => list.GetEnumerator();
-
-        IEnumerator IEnumerable.GetEnumerator() => list.GetEnumerator();
     }
 }

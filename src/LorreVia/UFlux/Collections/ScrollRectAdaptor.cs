@@ -17,7 +17,6 @@ namespace LorreVia.UFlux.Collections
 
         internal IPropsList ContentMap
         {
-            get => contentMap;
             set
             {
                 contentMap = value;
