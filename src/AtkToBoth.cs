@@ -214,8 +214,8 @@ namespace DistortionMission
             }
 
             // Every stat gets its delta added here; zeroed deltas leave it unchanged.
-            storyInfo.setValue("OTypeVar", storyInfo.getValue("OType").singleResult);
-            storyInfo.setValue("OBatStaVar", storyInfo.getValue("OBatSta").singleResult);
+            storyInfo.setValue("OType", storyInfo.getValue("OTypeVar").singleResult);
+            storyInfo.setValue("OBatSta", storyInfo.getValue("OBatStaVar").singleResult);
             storyInfo.setValue("OStrHpUpLmt", (float.Parse(storyInfo.getValue("OStrHpUpLmt").singleResult) + float.Parse(storyInfo.getValue("OStrHpUpLmtVar").singleResult)).ToString());
             storyInfo.setValue("OSanHpUpLmt", (float.Parse(storyInfo.getValue("OSanHpUpLmt").singleResult) + float.Parse(storyInfo.getValue("OSanHpUpLmtVar").singleResult)).ToString());
             storyInfo.setValue("OStrHp", (float.Parse(storyInfo.getValue("OStrHp").singleResult) + float.Parse(storyInfo.getValue("OStrHpVar").singleResult)).ToString());

@@ -80,6 +80,7 @@ public class BasicPromise
             {
                 resolve(ipInfo.downloadHandler.text);
             }
+            ipInfo.Dispose();
         }
     }
 
@@ -179,6 +180,7 @@ public class BasicPromise
             //执行失败回调
             reject("文件下载失败" + www.error);
         }
+        www.Dispose();
     }
 
     #endregion

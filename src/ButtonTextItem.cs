@@ -47,7 +47,7 @@ namespace DistortionMission
             base.Open(uiMsg);
 
             this.singleText.fontSize =Props.fontSize;
-            this.singleText.color = new Color( Props.fontColorR, Props.fontColorG, Props.fontColorB, Props.fontColorA);
+            this.singleText.color = new Color( Props.fontColorR / 255f, Props.fontColorG / 255f, Props.fontColorB / 255f, Props.fontColorA);
             
             CommitProps();
         }

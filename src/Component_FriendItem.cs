@@ -100,8 +100,8 @@ public class Component_FriendItem : ATComponent<FriendItem>
 
         private void initData()
         {
-            // The portrait loads asynchronously; a failed load leaves whatever sprite the image
-            // already had, so a reused row can show a previous player's portrait.
+            // The portrait loads asynchronously; a failed load clears the sprite, so a reused row
+            // shows no previous player's portrait.
             BasicPromise.GetPic(Props.headPortrait,
            resolve =>
            {
@@ -109,7 +109,9 @@ public class Component_FriendItem : ATComponent<FriendItem>
              // to arrive wins.
              this.headPortraitImage.sprite = resolve;
            }, reject =>
-           {});
+           {
+             this.headPortraitImage.sprite = null;
+           });
            this.leftButton.GetComponent<Button>().interactable = true;
            this.rightButton.GetComponent<Button>().interactable = true;
         }

@@ -64,7 +64,7 @@ namespace DistortionMission
         private void initUI()
         {
             this.initSizeAndPosition();
-
+            this.initData();
         }
 
 

@@ -50,6 +50,7 @@ namespace DistortionMission
                 Debug.Log("friendAdd   " + response);
             }, (exception) =>
             {
+                ExceptionSettle.requestFail(exception);
             });
         }
 
@@ -76,6 +77,7 @@ namespace DistortionMission
                 Debug.Log("friendDelete   " + response);
             }, (exception) =>
             {
+                ExceptionSettle.requestFail(exception);
             });
         }
 
@@ -101,6 +103,7 @@ namespace DistortionMission
                 Debug.Log("applyAdd   " + response);
             }, (exception) =>
             {
+                ExceptionSettle.requestFail(exception);
             });
         }
 
@@ -125,7 +128,7 @@ namespace DistortionMission
                 Debug.Log("applyDelete   " + response);
             }, (exception) =>
             {
-
+                ExceptionSettle.requestFail(exception);
             });
         }
 
@@ -165,6 +168,7 @@ namespace DistortionMission
 
             }, (exception) =>
             {
+                ExceptionSettle.requestFail(exception);
             });
         }
 
@@ -212,6 +216,7 @@ namespace DistortionMission
 
             }, (exception) =>
             {
+                ExceptionSettle.requestFail(exception);
             });
         }
         // 拉取好友列表及好友请求列表.方法重载
@@ -246,7 +251,7 @@ namespace DistortionMission
 
             }, (exception) =>
             {
-
+                ExceptionSettle.requestFail(exception);
             });
         }
     }

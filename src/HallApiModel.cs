@@ -71,7 +71,7 @@ namespace DistortionMission
                    }
             }, (exception) =>
             {
-
+                ExceptionSettle.requestFail(exception);
             });
 
 
@@ -118,7 +118,7 @@ namespace DistortionMission
                 }
             }, (exception) =>
             {
-
+                ExceptionSettle.requestFail(exception);
             });
         }
 
@@ -147,7 +147,7 @@ namespace DistortionMission
                 }
             }, (exception) =>
             {
-
+                ExceptionSettle.requestFail(exception);
             });
         }
          /// <summary>
@@ -189,7 +189,7 @@ namespace DistortionMission
                 }
             }, (exception) =>
             {
-
+                ExceptionSettle.requestFail(exception);
             });
 
         }
@@ -218,7 +218,7 @@ namespace DistortionMission
 
             }, (exception) =>
             {
-
+                ExceptionSettle.requestFail(exception);
             });
         }
 
@@ -244,7 +244,7 @@ namespace DistortionMission
 
             }, (exception) =>
             {
-
+                ExceptionSettle.requestFail(exception);
             });
         }
 
@@ -269,7 +269,7 @@ namespace DistortionMission
                 }
             }, (exception) =>
             {
-
+                ExceptionSettle.requestFail(exception);
             });
         }
 
@@ -295,7 +295,7 @@ namespace DistortionMission
                 }
             }, (exception) =>
             {
-
+                ExceptionSettle.requestFail(exception);
             });
 
         }
@@ -323,7 +323,7 @@ namespace DistortionMission
                     }
                 }, (exception) =>
                 {
-
+                    ExceptionSettle.requestFail(exception);
                 });
 
         }
@@ -351,7 +351,7 @@ namespace DistortionMission
                 }
             }, (exception) =>
             {
-
+                ExceptionSettle.requestFail(exception);
             });
         }
 
@@ -376,7 +376,7 @@ namespace DistortionMission
                 }
             }, (exception) =>
             {
-
+                ExceptionSettle.requestFail(exception);
             });
         }
 
@@ -401,7 +401,7 @@ namespace DistortionMission
                 }
             }, (exception) =>
             {
-
+                ExceptionSettle.requestFail(exception);
             });
         }
 
@@ -432,7 +432,7 @@ namespace DistortionMission
                 }
             }, (exception) =>
             {
-
+                ExceptionSettle.requestFail(exception);
             });
         }
 
@@ -477,7 +477,7 @@ namespace DistortionMission
                 }
             }, (exception) =>
             {
-
+                ExceptionSettle.requestFail(exception);
             });
         }
 
@@ -508,7 +508,7 @@ namespace DistortionMission
                 }
             }, (exception) =>
             {
-
+                ExceptionSettle.requestFail(exception);
             });
         }
 
@@ -548,7 +548,7 @@ namespace DistortionMission
                 }
             }, (exception) =>
             {
-
+                ExceptionSettle.requestFail(exception);
             });
         }
 

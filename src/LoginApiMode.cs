@@ -32,7 +32,7 @@ namespace DistortionMission
                     JsonData a = JsonMapper.ToObject<JsonData>(response);
                     flag= a["data"].ToString();
                     Debug.Log(flag);
-                }), exception => { });
+                }), exception => { ExceptionSettle.requestFail(exception); });
             return flag;
         }
 
@@ -67,7 +67,7 @@ namespace DistortionMission
                     flag = userinfo["qqid"].ToString();
 
                     Debug.Log("login   " + flag);
-                }), exception => { });
+                }), exception => { ExceptionSettle.requestFail(exception); });
 
             return flag;
         }
@@ -131,6 +131,7 @@ namespace DistortionMission
                 exception =>
             {
                 BDebug.Log("login5   "+exception);
+                ExceptionSettle.requestFail(exception);
             });
 
             return flag;
@@ -359,9 +360,9 @@ namespace DistortionMission
                             advInfo.setValue("purify","100");
                             advInfo.setValue("recoverySpeed","0.01");
                             advInfo.commitInsert();
-                        }), exception => {BDebug.Log("login5   "+exception);} );
+                        }), exception => {BDebug.Log("login5   "+exception); ExceptionSettle.requestFail(exception);} );
                     
-                }), exception => {} );//注册账号error信息
+                }), exception => { ExceptionSettle.requestFail(exception); } );//注册账号error信息
             
            
         }
@@ -384,6 +385,14 @@ namespace DistortionMission
                 
                 
             },3f);
+        }
+
+        /// <summary>
+        /// 请求失败处理：告知玩家
+        /// </summary>
+        public static void requestFail(string exception)
+        {
+            UIManager.Inst.SendMessage(WindowEnum.GeneralDialogWindow,new GeneralWindowMessage(JsonRelatedManager.Inst.getAStringByBasicConfig("000160")+exception));
         }
     }
      

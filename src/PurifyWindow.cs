@@ -190,8 +190,8 @@ namespace DistortionMission
             {
                 // Remaining seconds are (100 - purify) / recoverySpeed. For purify 40 and speed
                 // 0.5 that is 120 s, shown as 0:2:0; fields are not zero-padded.
-                int second = Convert.ToInt32(((100f - purify) / recoverySpeed) % 60);
-                int minute = Convert.ToInt32((100f - purify) / recoverySpeed % 3600) / 60;
+                int second = Convert.ToInt32((100f - purify) / recoverySpeed) % 60;
+                int minute = Convert.ToInt32((100f - purify) / recoverySpeed) % 3600 / 60;
                 int hour =Convert.ToInt32((100f - purify) / recoverySpeed) / 3600;
                 Props.time =  hour.ToString()+ ":" + minute.ToString()+ ":" + second.ToString();
             }
@@ -217,8 +217,8 @@ namespace DistortionMission
             {
                 yield return new WaitForSeconds(1f);
                     Props.purify += recoverySpeed;
-                    int second = Convert.ToInt32(((1f - Props.purify) / recoverySpeed) % 60);
-                    int minute = Convert.ToInt32(((1f - Props.purify) / recoverySpeed % 3600)) / 60;
+                    int second = Convert.ToInt32((1f - Props.purify) / recoverySpeed) % 60;
+                    int minute = Convert.ToInt32((1f - Props.purify) / recoverySpeed) % 3600 / 60;
                     int hour =Convert.ToInt32((1f - Props.purify) / recoverySpeed) / 3600;
                     BDebug.Log("timeSubtract1     "+second);
                     BDebug.Log("timeSubtract2     "+minute);

@@ -37,7 +37,7 @@ namespace DistortionMission
                 return;
             }
             //进行赋值操作  ${1012.input}=$article.edit[$decision1.answer] 这里不支持*R/?R等随机符号 （${1011.money}+${1012.cost}」）*${1002.price}
-            if (effectString.Contains("=") && !effectString.Contains("#"))
+            if (effectString.Contains("=") && !effectString.Contains("#") && !effectString.Contains("=R"))
             {
                 int pos = effectString.IndexOf("=");
                 string sourceType = effectString.Substring(0, pos);                               //赋值符号左侧变量  ${1012.input}

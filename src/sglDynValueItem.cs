@@ -24,10 +24,6 @@ namespace DistortionMission
         /// 展示的文本颜色，rgb色域为0到255，alpha，不透明度值为0到1
         /// </summary>
         public float fontColorR = 255;
-        /// <summary>
-        /// Unity's Color expects 0..1 per channel, so any value of 1 or above, such as these 255
-        /// defaults, gives full white and full opacity.
-        /// </summary>
         public float fontColorG = 255;
         public float fontColorB = 255;
         public float fontColorA = 255;
@@ -59,7 +55,7 @@ namespace DistortionMission
             // Font size and colour are applied once on open; changing these props later does not
             // restyle the text until reopened.
             this.singleText.fontSize = this.Props.fontSize;
-            this.singleText.color = new Color(this.Props.fontColorR, this.Props.fontColorG,this.Props.fontColorB, this.Props.fontColorA);
+            this.singleText.color = new Color(this.Props.fontColorR / 255f, this.Props.fontColorG / 255f,this.Props.fontColorB / 255f, this.Props.fontColorA);
             this.CommitProps();
         }
         #endregion

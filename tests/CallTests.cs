@@ -146,6 +146,29 @@ public class CallTests
     }
 
     [Fact]
+    public void FetchesThatFailTellThePlayer()
+    {
+        SignInAs("fetch-fail");
+        string server = PathTools.SvrPath;
+        PathTools.SvrPath = "http://127.0.0.1:1/";
+        try
+        {
+            Hall.gameInfoFetch();
+            Game.WaitFor(() => Game.Shown("GeneralDialogWindow/content"));
+            Assert.StartsWith(Game.Basic("000160"), Game.Text("GeneralDialogWindow/content"));
+            Game.CloseDialogs();
+            Hall.userInfoFetch();
+            Game.WaitFor(() => Game.Shown("GeneralDialogWindow/content"));
+            Assert.StartsWith(Game.Basic("000160"), Game.Text("GeneralDialogWindow/content"));
+        }
+        finally
+        {
+            PathTools.SvrPath = server;
+            Game.CloseDialogs();
+        }
+    }
+
+    [Fact]
     public void RegisterCreatesTheAccountThatIsRegisteredThenFinds()
     {
         Game.FreshServer();

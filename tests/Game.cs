@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -30,6 +31,8 @@ public static class Game
         // the test waits on a pool thread, and the server stand-in reads and writes synchronously on
         // others; with two cores' worth of pool threads the replies then wait for new threads
         ThreadPool.SetMinThreads(16, 16);
+        // a device whose region writes decimals with a comma
+        CultureInfo.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("de-DE");
         UnityEngine.Debug.lineLogged += line => { lock (Log) { Log.Add(line); } };
         FreshServer();
         var root = new GameObject("UIRoot", typeof(RectTransform));

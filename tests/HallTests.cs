@@ -172,6 +172,10 @@ public class HallTests
         Game.Click("HallMainWindow/purifyButton");
         Game.Step(1f);
         Assert.Equal("1:39:59", Game.Text("PurifyWindow/time"));
+        Game.Click("PurifyWindow/closeButton");
+        advInfo.setValue("purify", "40.004");
+        Game.Click("HallMainWindow/purifyButton");
+        Assert.Equal("1:40:0", Game.Text("PurifyWindow/time"));
 
         Game.Click("PurifyWindow/purifyButton");
         Assert.Equal(B("000048"), Game.Text("GeneralDialogWindow/content"));

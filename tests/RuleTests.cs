@@ -96,6 +96,7 @@ public class RuleTests
         SetBattle("2", "2");
         StringToOperation.executeEffect("#RegPreAtk(1>0,OStrAtk,WM_Y5,2)");
         StringToOperation.executeEffect("#RegPostAtk(0>1,OSanAtk,WM_Y6,1)");
+        new RegPreAtk().excuteEffect(new List<string>(), new List<string> { "1>0", "OTypeVar=1", "", "1" });
         string d2 = JsonRelatedManager.Inst.getAString("WM_D2");
         string y5 = JsonRelatedManager.Inst.getAString("WM_Y5");
         var shown = new List<string>();
@@ -106,10 +107,11 @@ public class RuleTests
             shown.Add(EventManager.Inst.willShowDesc);
         }
         Assert.Equal(new List<string> { y5 + "\n" + d2, y5 + "\n" + d2, d2 }, shown);
+        Assert.Equal("1", Story("OType"));
     }
 
     [Fact]
-    public void InitAndHideValuesWorkInPairs()
+    public void InitValuesComeInPairsAndEachHiddenValueHides()
     {
         Game.Start();
         new InitValue().excuteEffect(new List<string>(), new List<string> { "untEvt2", "SH_V1", "GloCtl3", "SH_V2", "untEvt4" });
@@ -117,10 +119,9 @@ public class RuleTests
         Assert.Equal(JsonRelatedManager.Inst.getAString("SH_V1"), Story("untEvt2ShowText"));
         Assert.Equal("true", Story("isGloCtl3Show"));
         Assert.Equal("false", Story("isUntEvt4Show"));
-        new HidenValue().excuteEffect(new List<string>(), new List<string> { "untEvt2", "x", "GloCtl3" });
+        new HidenValue().excuteEffect(new List<string>(), new List<string> { "untEvt2", "GloCtl3" });
         Assert.Equal("false", Story("isUntEvt2Show"));
-        Assert.Equal("true", Story("isGloCtl3Show"));
-        StoryInfo.setValue("isGloCtl3Show", "false");
+        Assert.Equal("false", Story("isGloCtl3Show"));
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using LorreVia.Mgr;
@@ -15,6 +16,10 @@ namespace LorreVia.GameStarter
     {
         private void Start()
         {
+            // 配置、效果与服务器的数字都以"."为小数点：数字的读写不随设备区域，区域本身不变
+            var culture = (CultureInfo)CultureInfo.CurrentCulture.Clone();
+            culture.NumberFormat = CultureInfo.InvariantCulture.NumberFormat;
+            CultureInfo.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture = culture;
             var frameAssembly = typeof(GameStarter).Assembly;
             var types = AppDomain.CurrentDomain.GetAssemblies()
                 .Where(a => a == frameAssembly || a.GetReferencedAssemblies().Any(n => n.Name == frameAssembly.GetName().Name))
