@@ -5,7 +5,7 @@ namespace DistortionMission
     using System;
     using System.Collections.Generic;
 
-    [ValueData(valueDataId: 4, assignMethodEnum: AssignMethodEnum.internetAssign)]
+    [ValueData(valueDataId: ValueDataEnum.AdvInfo, assignMethodEnum: AssignMethodEnum.internetAssign)]
     public class AdvInfo : BasicValueData
     {
      
@@ -75,19 +75,19 @@ namespace DistortionMission
         public override void commitInsert()
         {
             base.commitInsert();
-            ManagerBase<ApiModelManager, ApiAttribute>.Inst.getApiInst<HallApiModel>(1).advInfoInsert(this);
+            ManagerBase<ApiModelManager, ApiAttribute>.Inst.getApiInst<HallApiModel>((int)LogicApiInstEnum.HallApiModel).advInfoInsert(this);
         }
 
         public override void commitChange()
         {
             base.commitChange();
 
-            ManagerBase<ApiModelManager, ApiAttribute>.Inst.getApiInst<HallApiModel>(1).advInfoCommit(this);
+            ManagerBase<ApiModelManager, ApiAttribute>.Inst.getApiInst<HallApiModel>((int)LogicApiInstEnum.HallApiModel).advInfoCommit(this);
         }
         public override void getFetched()
         {
             base.getFetched();
-            ManagerBase<ApiModelManager, ApiAttribute>.Inst.getApiInst<HallApiModel>(1).advInfoFetch();
+            ManagerBase<ApiModelManager, ApiAttribute>.Inst.getApiInst<HallApiModel>((int)LogicApiInstEnum.HallApiModel).advInfoFetch();
         }
     }
 }

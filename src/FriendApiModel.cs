@@ -10,7 +10,7 @@ namespace DistortionMission
     /// Sends friend operations to the game server; every request carries the stored userId and
     /// sessionid, and a "multiLogin" reply forces logout before anything else runs.
     /// </summary>
-    [Api(2, "")]
+    [Api((int)ApiEnum.friend, "")]
     public class FriendApiModel
     {
         /// <summary>

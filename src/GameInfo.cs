@@ -189,12 +189,12 @@ namespace DistortionMission
         public override void commitInsert()
         {
             base.commitInsert();
-            ManagerBase<ApiModelManager, ApiAttribute>.Inst.getApiInst<HallApiModel>(1).gameInfoInsert(this);
+            ManagerBase<ApiModelManager, ApiAttribute>.Inst.getApiInst<HallApiModel>((int)LogicApiInstEnum.HallApiModel).gameInfoInsert(this);
         }
         public override void commitChange()
         {
             base.commitChange();
-            ManagerBase<ApiModelManager, ApiAttribute>.Inst.getApiInst<HallApiModel>(1).gameInfoCommit(this);
+            ManagerBase<ApiModelManager, ApiAttribute>.Inst.getApiInst<HallApiModel>((int)LogicApiInstEnum.HallApiModel).gameInfoCommit(this);
         }
         /// <summary>
         /// The fetch call takes no argument; the result is expected to arrive later through the API
@@ -203,7 +203,7 @@ namespace DistortionMission
         public override void getFetched()
         {
             base.getFetched();
-            ManagerBase<ApiModelManager, ApiAttribute>.Inst.getApiInst<HallApiModel>(1).gameInfoFetch();
+            ManagerBase<ApiModelManager, ApiAttribute>.Inst.getApiInst<HallApiModel>((int)LogicApiInstEnum.HallApiModel).gameInfoFetch();
         }
     }
 }

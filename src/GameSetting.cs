@@ -6,7 +6,7 @@ namespace DistortionMission
     using System.Collections.Generic;
 
 
-    [ValueData(valueDataId: 1, assignMethodEnum: AssignMethodEnum.internetAssign)]
+    [ValueData(valueDataId: ValueDataEnum.GameSetting, assignMethodEnum: AssignMethodEnum.internetAssign)]
     public class GameSetting : BasicValueData
     {
         ///<summary>
@@ -76,18 +76,18 @@ namespace DistortionMission
         {
             base.commitChange();
 
-            ManagerBase<ApiModelManager, ApiAttribute>.Inst.getApiInst<HallApiModel>(1).gameSettingCommit(this);
+            ManagerBase<ApiModelManager, ApiAttribute>.Inst.getApiInst<HallApiModel>((int)LogicApiInstEnum.HallApiModel).gameSettingCommit(this);
         }
 
         public override void getFetched()
         {
             base.getFetched();
-            ManagerBase<ApiModelManager, ApiAttribute>.Inst.getApiInst<HallApiModel>(1).gameSettingFetch();
+            ManagerBase<ApiModelManager, ApiAttribute>.Inst.getApiInst<HallApiModel>((int)LogicApiInstEnum.HallApiModel).gameSettingFetch();
         }
         public override void commitInsert()
         {
             base.commitInsert();
-            ManagerBase<ApiModelManager, ApiAttribute>.Inst.getApiInst<HallApiModel>(1).gameSettingInsert(this);
+            ManagerBase<ApiModelManager, ApiAttribute>.Inst.getApiInst<HallApiModel>((int)LogicApiInstEnum.HallApiModel).gameSettingInsert(this);
         }
 
         public override void setValue(int propertyIndex, string newValue)

@@ -10,7 +10,7 @@ namespace DistortionMission
     /// <summary>
     /// 游戏设置窗口
     /// </summary>
-    [UIAttribute(intTag: 108, compPath: "Prefabs/Window/Hall/GameSettingWindow")]
+    [UIAttribute(intTag: (int)WindowEnum.GameSettingWindow, compPath: "Prefabs/Window/Hall/GameSettingWindow")]
     public class GameSettingWindow : AWindow<SettingWindowState>
     {
         /// <summary>
@@ -234,7 +234,7 @@ namespace DistortionMission
             // actually saved.
             gamesetting.commitChange();
             this.initData();
-            UIManager.Inst.SendMessage(WindowEnum.GeneralDialogWindow, new GeneralWindowMessage(JsonRelatedManager.Inst.getAStringByBasicConfig("000117"), 0));
+            UIManager.Inst.SendMessage(WindowEnum.GeneralDialogWindow, new GeneralWindowMessage(JsonRelatedManager.Inst.getAStringByBasicConfig("000117"), (int)GeneralDialogType.OneButton));
         }
 
         /// <summary>

@@ -15,7 +15,7 @@ namespace DistortionMission
     using LorreVia.Mgr;
 
 
-    [Api(1, "")]
+    [Api((int)LogicApiInstEnum.HallApiModel, "")]
     public class HallApiModel
     {
         public HallApiModel(string url)
@@ -41,7 +41,7 @@ namespace DistortionMission
             }
             values.setValue ("storyScore" , storyResultRecord);//将补齐后的结果存回storyScore
             values.commitChange ();
-            ManagerBase<ApiModelManager,ApiAttribute>.Inst.getApiInst<HallApiModel>(1).storyQuickInsert (initialOverTime);//进行快进时间的初始化，如果新添加了故事，则会将时间对应的补齐
+            ManagerBase<ApiModelManager,ApiAttribute>.Inst.getApiInst<HallApiModel>((int)LogicApiInstEnum.HallApiModel).storyQuickInsert (initialOverTime);//进行快进时间的初始化，如果新添加了故事，则会将时间对应的补齐
         }
 
         /// <summary>
@@ -473,7 +473,7 @@ namespace DistortionMission
                     valueData.setValue("skills", JsonMapper.ToObject<List<string>>(jsonObject["skill"].ToString()));
                     valueData.setValue("scoreItemId", JsonMapper.ToObject<List<string>>(jsonObject["scoreItemId"].ToString()));
                     valueData.setValue("storyScore", JsonMapper.ToObject<List<string>>(jsonObject["storyScore"].ToString()));
-                    ManagerBase<ApiModelManager, ApiAttribute>.Inst.getApiInst<HallApiModel>(1).gameInfoUpdateByConfig();
+                    ManagerBase<ApiModelManager, ApiAttribute>.Inst.getApiInst<HallApiModel>((int)LogicApiInstEnum.HallApiModel).gameInfoUpdateByConfig();
                 }
             }, (exception) =>
             {

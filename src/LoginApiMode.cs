@@ -342,10 +342,10 @@ namespace DistortionMission
                             gameInfo.setValue("storyScore",storyScoreList);
                             
                             
-                            ApiModelManager.Inst.getApiInst<HallApiModel>(1)
+                            ApiModelManager.Inst.getApiInst<HallApiModel>((int)LogicApiInstEnum.HallApiModel)
                                 .storyQuickInsert(starttimeDataList);
 
-                            ApiModelManager.Inst.getApiInst<HallApiModel>(1)
+                            ApiModelManager.Inst.getApiInst<HallApiModel>((int)LogicApiInstEnum.HallApiModel)
                                 .advBoxInsert("2000-01-01 01:01:01");
                             
                             gameInfo.commitInsert();

@@ -8,7 +8,7 @@ using LitJson;
 
 namespace DistortionMission
 {
-    [UIAttribute(100, "Prefabs/Window/Login/UILoginWindow")]
+    [UIAttribute((int)WindowEnum.LoginWindow, "Prefabs/Window/Login/UILoginWindow")]
     public class LoginWindow : AWindow<LoginWindowState>
     {
 

@@ -11,9 +11,9 @@ using UnityEngine.UI;
 namespace DistortionMission
 {
     /// <summary>
-    /// Registered with window id 113; the path names the prefab cloned for this window.
+    /// Registered under its window id; the path names the prefab cloned for this window.
     /// </summary>
-    [UIAttribute(113, "Prefabs/Window/Hall/MenuWindow")]
+    [UIAttribute((int)WindowEnum.MenuWindow, "Prefabs/Window/Hall/MenuWindow")]
     public class MenuWindow : AWindow<MenuWindowState>
     {
 
@@ -108,7 +108,7 @@ namespace DistortionMission
 
         private void initData()
         {
-            hallApi = ManagerBase<ApiModelManager, ApiAttribute>.Inst.getApiInst<HallApiModel>(1);
+            hallApi = ManagerBase<ApiModelManager, ApiAttribute>.Inst.getApiInst<HallApiModel>((int)LogicApiInstEnum.HallApiModel);
             this.gameInfo = ManagerBase<ValueManager, ValueDataAttribute>.Inst.getValueDataField(ValueDataEnum.GameInfo);
 
             //遍历所有可去的城市
@@ -306,9 +306,9 @@ namespace DistortionMission
                         ManagerBase<AudioManager, BaseAudioAttribute>.Inst.playAudio("MAINB1");
                         ManagerBase<UIManager, UIAttribute>.Inst.SendMessage(
             WindowEnum.GeneralDialogWindow,
-            new GeneralWindowMessage(ManagerBase<JsonRelatedManager, JsonRelatedAttribute>.Inst.getAStringByBasicConfig("000032") + ManagerBase<JsonRelatedManager, JsonRelatedAttribute>.Inst.basicConfig["story"][index]["quick"].ToString() + ManagerBase<JsonRelatedManager, JsonRelatedAttribute>.Inst.getAStringByBasicConfig("000033"), 1, () =>
+            new GeneralWindowMessage(ManagerBase<JsonRelatedManager, JsonRelatedAttribute>.Inst.getAStringByBasicConfig("000032") + ManagerBase<JsonRelatedManager, JsonRelatedAttribute>.Inst.basicConfig["story"][index]["quick"].ToString() + ManagerBase<JsonRelatedManager, JsonRelatedAttribute>.Inst.getAStringByBasicConfig("000033"), (int)GeneralDialogType.TwoButton, () =>
             {
-                ManagerBase<ApiModelManager, ApiAttribute>.Inst.getApiInst<HallApiModel>(1).storyQuick(cityMenu["keyinfo"].ToString(), () =>
+                ManagerBase<ApiModelManager, ApiAttribute>.Inst.getApiInst<HallApiModel>((int)LogicApiInstEnum.HallApiModel).storyQuick(cityMenu["keyinfo"].ToString(), () =>
                 {
                     // Shown through Example.Instance.showReward before the reward is granted; the
                     // fragments are added in its callback after storyQuick succeeds.

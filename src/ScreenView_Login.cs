@@ -5,7 +5,7 @@ using UnityEngine;
 
 namespace DistortionMission
 {
-	[ScreenView(0)]
+	[ScreenView((int)ScreenViewEnum.Login)]
 	public class ScreenView_Login : IScreenView
 	{
 		public int Name { get; set; }
@@ -23,7 +23,7 @@ namespace DistortionMission
 			if(JsonRelatedManager.Inst.isNeedApkUpdate())
 			{				
 				string contentStr = JsonRelatedManager.Inst.getAStringByBasicConfigByRegionLan("000088") + JsonRelatedManager.Inst.basicConfig["apkVersion"].ToString();
-				UIManager.Inst.SendMessage(WindowEnum.GeneralDialogWindow,new GeneralWindowMessage(contentStr, 1,()=>
+				UIManager.Inst.SendMessage(WindowEnum.GeneralDialogWindow,new GeneralWindowMessage(contentStr, (int)GeneralDialogType.TwoButton,()=>
 				{
 					Application.Quit();
 				}));	

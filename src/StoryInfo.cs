@@ -11,7 +11,7 @@ namespace DistortionMission
     /// are empty. Every value is kept as a string, numeric stats included, so callers must parse
     /// them.
     /// </summary>
-    [ValueData(3, AssignMethodEnum.configFileAssign, "")]
+    [ValueData(ValueDataEnum.StoryInfo, AssignMethodEnum.configFileAssign, "")]
     public class StoryInfo : BasicValueData
     {
 

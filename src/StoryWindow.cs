@@ -8,7 +8,7 @@ using LitJson;
 
 namespace DistortionMission
 {
-    [UIAttribute(105, "Prefabs/Window/Story/StoryWindow")]
+    [UIAttribute((int)WindowEnum.StoryWindow, "Prefabs/Window/Story/StoryWindow")]
     public class StoryWindow : AWindow<StoryWindowState>
     {
 
