@@ -273,8 +273,6 @@ namespace DistortionMission
             storyInfo.setValue("EStrDenPreCal", storyInfo.getValue("EStrDen").singleResult);
             storyInfo.setValue("ESanAtkPreCal", storyInfo.getValue("ESanAtk").singleResult);
             storyInfo.setValue("ESanDenPreCal", storyInfo.getValue("ESanDen").singleResult);
-            storyInfo.setValue("ESanHpUpLmtPreCal", storyInfo.getValue("ESanHpUpLmt").singleResult);
-            storyInfo.setValue("ESanHpUpLmtPreCal", storyInfo.getValue("ESanHpUpLmt").singleResult);
             
         }
 

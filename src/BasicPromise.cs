@@ -116,8 +116,7 @@ public class BasicPromise
             {
                 string str = AESUtils.Decrypt(webRequest.downloadHandler.text);
 
-                var utff8 = utf8.GetString(utf8.GetBytes(str)).TrimEnd((char) 0);
-                resolve(utff8);
+                resolve(utf8.GetString(utf8.GetBytes(str)).TrimEnd('\0'));
             }
         }
     }

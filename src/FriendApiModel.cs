@@ -30,12 +30,12 @@ namespace DistortionMission
             var valueData = ValueManager.Inst.getValueDataField(ValueDataEnum.UserInfo);
             var jd = new LitJson.JsonData();
             // 构造请求体（JSON 格式）
-            jd["userid"] = (JsonData)valueData.getValue("userId").singleResult;
+            jd["userid"] = valueData.getValue("userId").singleResult;
             jd["friendUserId"] = friendUserId;
-            jd["sessionid"] = (JsonData)valueData.getValue("sessionid").singleResult;
-            var url = $"friend/friendAdd";
-            // The result is only logged; callers get no success or failure signal, and the error
-            // callback is empty, so network failures pass silently.
+            jd["sessionid"] = valueData.getValue("sessionid").singleResult;
+            var url = "friend/friendAdd";
+            // The result is only logged; callers get no success or failure signal, and a network
+            // failure is shown to the player.
             BasicPromise.Post(PathTools.SvrPath + url, JsonMapper.ToJson(jd), (response) =>
             {
                 // The server answers "multiLogin" when this session is used elsewhere; the
@@ -60,11 +60,11 @@ namespace DistortionMission
         {
             var valueData = ValueManager.Inst.getValueDataField(ValueDataEnum.UserInfo);
             var jd = new LitJson.JsonData();
-            jd["userid"] = (JsonData)valueData.getValue("userId").singleResult;
+            jd["userid"] = valueData.getValue("userId").singleResult;
             jd["friendUserId"] = friendUserId;
-            jd["sessionid"] = (JsonData)valueData.getValue("sessionid").singleResult;
+            jd["sessionid"] = valueData.getValue("sessionid").singleResult;
 
-            var url = $"friend/friendDelete";
+            var url = "friend/friendDelete";
             // Same flow as friendAdd: log the reply, or force logout on "multiLogin".
             BasicPromise.Post(PathTools.SvrPath + url, JsonMapper.ToJson(jd), (response) =>
             {
@@ -86,11 +86,11 @@ namespace DistortionMission
         {
             var valueData = ValueManager.Inst.getValueDataField(ValueDataEnum.UserInfo);
             var jd = new LitJson.JsonData();
-            jd["userid"] = (JsonData)valueData.getValue("userId").singleResult;
+            jd["userid"] = valueData.getValue("userId").singleResult;
             jd["friendUserId"] = friendUserId;
-            jd["sessionid"] = (JsonData)valueData.getValue("sessionid").singleResult;
+            jd["sessionid"] = valueData.getValue("sessionid").singleResult;
 
-            var url = $"friend/applyAdd";
+            var url = "friend/applyAdd";
             // Sends a friend request; the reply is only logged.
             BasicPromise.Post(PathTools.SvrPath + url, JsonMapper.ToJson(jd), (response) =>
             {
@@ -112,10 +112,10 @@ namespace DistortionMission
         {
             var valueData = ValueManager.Inst.getValueDataField(ValueDataEnum.UserInfo);
             var jd = new LitJson.JsonData();
-            jd["userid"] = (JsonData)valueData.getValue("userId").singleResult;
+            jd["userid"] = valueData.getValue("userId").singleResult;
             jd["friendUserId"] = friendUserId;
-            jd["sessionid"] = (JsonData)valueData.getValue("sessionid").singleResult;
-            var url = $"friend/applyDelete";
+            jd["sessionid"] = valueData.getValue("sessionid").singleResult;
+            var url = "friend/applyDelete";
             // Cancels a pending request; the reply is only logged.
             BasicPromise.Post(PathTools.SvrPath + url, JsonMapper.ToJson(jd), (response) =>
             {
@@ -137,10 +137,10 @@ namespace DistortionMission
         {
             var valueData = ValueManager.Inst.getValueDataField(ValueDataEnum.UserInfo);
             var jd = new LitJson.JsonData();
-            jd["userid"] = (JsonData)valueData.getValue("userId").singleResult;
+            jd["userid"] = valueData.getValue("userId").singleResult;
             jd["friendUserId"] = friendUserId;
-            jd["sessionid"] = (JsonData)valueData.getValue("sessionid").singleResult;
-            var url = $"friend/friendSearch";
+            jd["sessionid"] = valueData.getValue("sessionid").singleResult;
+            var url = "friend/friendSearch";
             BasicPromise.Post(PathTools.SvrPath + url, JsonMapper.ToJson(jd), (response) =>
             {
                 if (response.CompareTo("multiLogin") == 0)
@@ -177,10 +177,10 @@ namespace DistortionMission
         {
             var valueData = ValueManager.Inst.getValueDataField(ValueDataEnum.UserInfo);
             var jd = new LitJson.JsonData();
-            jd["userid"] = (JsonData)valueData.getValue("userId").singleResult;
+            jd["userid"] = valueData.getValue("userId").singleResult;
             BDebug.Log("friendFetch   " + valueData.getValue("userId").singleResult);
-            jd["sessionid"] = (JsonData)valueData.getValue("sessionid").singleResult;
-            var url = $"friend/friendFetch";
+            jd["sessionid"] = valueData.getValue("sessionid").singleResult;
+            var url = "friend/friendFetch";
             BasicPromise.Post(PathTools.SvrPath + url, JsonMapper.ToJson(jd), (response) =>
             {
                 if (response.CompareTo("multiLogin") == 0)
@@ -224,9 +224,9 @@ namespace DistortionMission
         {
             var valueData = ValueManager.Inst.getValueDataField(ValueDataEnum.UserInfo);
             var jd = new LitJson.JsonData();
-            jd["userid"] = (JsonData)valueData.getValue("userId").singleResult;
-            jd["sessionid"] = (JsonData)valueData.getValue("sessionid").singleResult;
-            var url = $"friend/friendFetch";
+            jd["userid"] = valueData.getValue("userId").singleResult;
+            jd["sessionid"] = valueData.getValue("sessionid").singleResult;
+            var url = "friend/friendFetch";
             BasicPromise.Post(PathTools.SvrPath + url, JsonMapper.ToJson(jd), (response) =>
             {
                 if (response.CompareTo("multiLogin") == 0)

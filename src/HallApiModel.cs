@@ -50,11 +50,10 @@ namespace DistortionMission
         public void storyQuickInsert(List<string> storyQuick)
             {
             IValueData userInfoValue = ManagerBase<ValueManager, ValueDataAttribute>.Inst.getValueDataField(ValueDataEnum.UserInfo);
-            ;
             JsonData json = new JsonData();
-            json["userid"] = (JsonData)userInfoValue.getValue("userId").singleResult;
-            json["storyQuick"] = (JsonData)JsonMapper.ToJson(storyQuick);
-            json["sessionid"] = (JsonData)userInfoValue.getValue("sessionid").singleResult;
+            json["userid"] = userInfoValue.getValue("userId").singleResult;
+            json["storyQuick"] = JsonMapper.ToJson(storyQuick);
+            json["sessionid"] = userInfoValue.getValue("sessionid").singleResult;
             string path = "hall/storyQuickInsert";
             BasicPromise.Post(PathTools.SvrPath + path, JsonMapper.ToJson(json), (response) =>
             {
@@ -85,11 +84,10 @@ namespace DistortionMission
         public void storyQuick(string storyid, Action quickAction)
         {
             IValueData userInfoValue = ManagerBase<ValueManager, ValueDataAttribute>.Inst.getValueDataField(ValueDataEnum.UserInfo);
-            ;
             JsonData json = new JsonData();
-            json["userid"] = (JsonData)userInfoValue.getValue("userId").singleResult;
+            json["userid"] = userInfoValue.getValue("userId").singleResult;
             json["storyid"] = storyid;
-            json["sessionid"] = (JsonData)userInfoValue.getValue("sessionid").singleResult;
+            json["sessionid"] = userInfoValue.getValue("sessionid").singleResult;
             string path = "hall/storyQuick";
             BasicPromise.Post(PathTools.SvrPath + path, JsonMapper.ToJson(json), (response) =>
             {
@@ -128,11 +126,10 @@ namespace DistortionMission
         public void advBoxInsert(string advBoxInitTim)
         {
             IValueData userInfoValue = ManagerBase<ValueManager, ValueDataAttribute>.Inst.getValueDataField(ValueDataEnum.UserInfo);
-            ;
             JsonData json = new JsonData();
-            json["userid"] = (JsonData)userInfoValue.getValue("userId").singleResult;
+            json["userid"] = userInfoValue.getValue("userId").singleResult;
             json["advBoxInitTim"] = advBoxInitTim;
-            json["sessionid"] = (JsonData)userInfoValue.getValue("sessionid").singleResult;
+            json["sessionid"] = userInfoValue.getValue("sessionid").singleResult;
             string path = "hall/advBoxInsert";
             BasicPromise.Post(PathTools.SvrPath + path, JsonMapper.ToJson(json), (response) =>
             {
@@ -156,10 +153,9 @@ namespace DistortionMission
         public void advBoxGet(Action timeAction)
         {
             IValueData userInfoValue = ManagerBase<ValueManager, ValueDataAttribute>.Inst.getValueDataField(ValueDataEnum.UserInfo);
-            ;
             JsonData json = new JsonData();
-            json["userid"] = (JsonData)userInfoValue.getValue("userId").singleResult;
-            json["sessionid"] = (JsonData)userInfoValue.getValue("sessionid").singleResult;
+            json["userid"] = userInfoValue.getValue("userId").singleResult;
+            json["sessionid"] = userInfoValue.getValue("sessionid").singleResult;
             string path = "hall/advBoxGet";
             BasicPromise.Post(PathTools.SvrPath + path, JsonMapper.ToJson(json), (response) =>
             {
@@ -198,11 +194,10 @@ namespace DistortionMission
         public void gameSettingCommit(GameSetting gameSettingValue)
         {
             IValueData userInfoValue = ManagerBase<ValueManager, ValueDataAttribute>.Inst.getValueDataField(ValueDataEnum.UserInfo);
-            ;
             JsonData json = new JsonData();
-            json["userid"] = (JsonData)userInfoValue.getValue("userId").singleResult;
-            json["sessionid"] = (JsonData)userInfoValue.getValue("sessionid").singleResult;
-            json["data"] = (JsonData)JsonMapper.ToJson(gameSettingValue);
+            json["userid"] = userInfoValue.getValue("userId").singleResult;
+            json["sessionid"] = userInfoValue.getValue("sessionid").singleResult;
+            json["data"] = JsonMapper.ToJson(gameSettingValue);
             string path = "hall/gameSettingCommit";
             BasicPromise.Post(PathTools.SvrPath + path, JsonMapper.ToJson(json), (response) =>
             {
@@ -226,9 +221,9 @@ namespace DistortionMission
         {
             IValueData userInfoValue = ManagerBase<ValueManager, ValueDataAttribute>.Inst.getValueDataField(ValueDataEnum.UserInfo);
             JsonData json = new JsonData();
-            json["userid"] = (JsonData)userInfoValue.getValue("userId").singleResult;
-            json["sessionid"] = (JsonData)userInfoValue.getValue("sessionid").singleResult;
-            json["data"] = (JsonData)JsonMapper.ToJson(gameSettingValue);
+            json["userid"] = userInfoValue.getValue("userId").singleResult;
+            json["sessionid"] = userInfoValue.getValue("sessionid").singleResult;
+            json["data"] = JsonMapper.ToJson(gameSettingValue);
             string path = "hall/gameSettingInsert";
             BasicPromise.Post(PathTools.SvrPath + path, JsonMapper.ToJson(json), (response) =>
             {
@@ -252,9 +247,9 @@ namespace DistortionMission
         {
             IValueData userInfoValue = ManagerBase<ValueManager, ValueDataAttribute>.Inst.getValueDataField(ValueDataEnum.UserInfo);
             JsonData json = new JsonData();
-            json["userid"] = (JsonData)userInfoValue.getValue("userId").singleResult;
-            json["sessionid"] = (JsonData)userInfoValue.getValue("sessionid").singleResult;
-            json["data"] = (JsonData)JsonMapper.ToJson(gameInfo);
+            json["userid"] = userInfoValue.getValue("userId").singleResult;
+            json["sessionid"] = userInfoValue.getValue("sessionid").singleResult;
+            json["data"] = JsonMapper.ToJson(gameInfo);
             string path = "hall/gameInfoCommit";
             BasicPromise.Post(PathTools.SvrPath + path, JsonMapper.ToJson(json), (response) =>
             {
@@ -277,9 +272,9 @@ namespace DistortionMission
         {
             IValueData userInfoValue = ManagerBase<ValueManager, ValueDataAttribute>.Inst.getValueDataField(ValueDataEnum.UserInfo);
             JsonData json = new JsonData();
-            json["userid"] = (JsonData)userInfoValue.getValue("userId").singleResult;
-            json["sessionid"] = (JsonData)userInfoValue.getValue("sessionid").singleResult;
-            json["data"] = (JsonData)JsonMapper.ToJson(gameInfo);
+            json["userid"] = userInfoValue.getValue("userId").singleResult;
+            json["sessionid"] = userInfoValue.getValue("sessionid").singleResult;
+            json["data"] = JsonMapper.ToJson(gameInfo);
             string path = "hall/gameInfoInsert";
             BDebug.Log("gameInfoInsert    " +AESUtils.Encrypt( JsonMapper.ToJson(json)));
             BasicPromise.Post(PathTools.SvrPath + path, JsonMapper.ToJson(json), (response) =>
@@ -307,7 +302,7 @@ namespace DistortionMission
             IValueData userInfoValue = ManagerBase<ValueManager, ValueDataAttribute>.Inst.getValueDataField(ValueDataEnum.UserInfo);
             JsonData json = new JsonData();
             string dataJsonString = JsonMapper.ToJson(userInfo);
-            json["data"] = (JsonData)dataJsonString;
+            json["data"] = dataJsonString;
             string path = "hall/userInfoInsert";
             BDebug.Log("userInfoInsert2   ");
             BasicPromise.Post(PathTools.SvrPath + path, JsonMapper.ToJson(json), (response) =>
@@ -333,10 +328,10 @@ namespace DistortionMission
             BDebug.Log("userInfoCommit1  ");
             IValueData userInfoValue = ManagerBase<ValueManager, ValueDataAttribute>.Inst.getValueDataField(ValueDataEnum.UserInfo);
             JsonData json = new JsonData();
-            json["userid"] = (JsonData)userInfoValue.getValue("userId").singleResult;
-            json["sessionid"] = (JsonData)userInfoValue.getValue("sessionid").singleResult;
+            json["userid"] = userInfoValue.getValue("userId").singleResult;
+            json["sessionid"] = userInfoValue.getValue("sessionid").singleResult;
             BDebug.Log("userInfoCommit  " + userInfo?.ToString());
-            json["data"] = (JsonData)JsonMapper.ToJson(userInfo);
+            json["data"] = JsonMapper.ToJson(userInfo);
             string path = "hall/userInfoCommit";
             BasicPromise.Post(PathTools.SvrPath + path, JsonMapper.ToJson(json), (response) =>
             {
@@ -359,9 +354,9 @@ namespace DistortionMission
         {
             IValueData userInfoValue = ManagerBase<ValueManager, ValueDataAttribute>.Inst.getValueDataField(ValueDataEnum.UserInfo);
             JsonData json = new JsonData();
-            json["userid"] = (JsonData)userInfoValue.getValue("userId").singleResult;
-            json["sessionid"] = (JsonData)userInfoValue.getValue("sessionid").singleResult;
-            json["data"] = (JsonData)JsonMapper.ToJson(advInfo);
+            json["userid"] = userInfoValue.getValue("userId").singleResult;
+            json["sessionid"] = userInfoValue.getValue("sessionid").singleResult;
+            json["data"] = JsonMapper.ToJson(advInfo);
             string path = "hall/advInfoCommit";
             BasicPromise.Post(PathTools.SvrPath + path, JsonMapper.ToJson(json), (response) =>
             {
@@ -384,9 +379,9 @@ namespace DistortionMission
         {
             IValueData userInfoValue = ManagerBase<ValueManager, ValueDataAttribute>.Inst.getValueDataField(ValueDataEnum.UserInfo);
             JsonData json = new JsonData();
-            json["userid"] = (JsonData)userInfoValue.getValue("userId").singleResult;
-            json["sessionid"] = (JsonData)userInfoValue.getValue("sessionid").singleResult;
-            json["data"] = (JsonData)JsonMapper.ToJson(advInfo);
+            json["userid"] = userInfoValue.getValue("userId").singleResult;
+            json["sessionid"] = userInfoValue.getValue("sessionid").singleResult;
+            json["data"] = JsonMapper.ToJson(advInfo);
             string path = "hall/advInfoInsert";
             BasicPromise.Post(PathTools.SvrPath + path, JsonMapper.ToJson(json), (response) =>
             {
@@ -409,8 +404,8 @@ namespace DistortionMission
         {
             IValueData userInfoValue = ManagerBase<ValueManager, ValueDataAttribute>.Inst.getValueDataField(ValueDataEnum.UserInfo);
             JsonData json = new JsonData();
-            json["userid"] = (JsonData)userInfoValue.getValue("userId").singleResult;
-            json["sessionid"] = (JsonData)userInfoValue.getValue("sessionid").singleResult;
+            json["userid"] = userInfoValue.getValue("userId").singleResult;
+            json["sessionid"] = userInfoValue.getValue("sessionid").singleResult;
 
             string path = "hall/gameSettingFetch";
             BasicPromise.Post(PathTools.SvrPath + path, JsonMapper.ToJson(json), (response) =>
@@ -440,8 +435,8 @@ namespace DistortionMission
         {
             IValueData userInfoValue = ManagerBase<ValueManager, ValueDataAttribute>.Inst.getValueDataField(ValueDataEnum.UserInfo);
             JsonData json = new JsonData();
-            json["userid"] = (JsonData)userInfoValue.getValue("userId").singleResult;
-            json["sessionid"] = (JsonData)userInfoValue.getValue("sessionid").singleResult;
+            json["userid"] = userInfoValue.getValue("userId").singleResult;
+            json["sessionid"] = userInfoValue.getValue("sessionid").singleResult;
 
             string path = "hall/gameInfoFetch";
             BasicPromise.Post(PathTools.SvrPath + path, JsonMapper.ToJson(json), (response) =>
@@ -485,8 +480,8 @@ namespace DistortionMission
         {
             IValueData userInfoValue = ManagerBase<ValueManager, ValueDataAttribute>.Inst.getValueDataField(ValueDataEnum.UserInfo);
             JsonData json = new JsonData();
-            json["userid"] = (JsonData)userInfoValue.getValue("userId").singleResult;
-            json["sessionid"] = (JsonData)userInfoValue.getValue("sessionid").singleResult;
+            json["userid"] = userInfoValue.getValue("userId").singleResult;
+            json["sessionid"] = userInfoValue.getValue("sessionid").singleResult;
 
             string path = "hall/advInfoFetch";
             BasicPromise.Post(PathTools.SvrPath + path, JsonMapper.ToJson(json), (response) =>
@@ -516,8 +511,8 @@ namespace DistortionMission
         {
             IValueData userInfoValue = ManagerBase<ValueManager, ValueDataAttribute>.Inst.getValueDataField(ValueDataEnum.UserInfo);
             JsonData json = new JsonData();
-            json["userid"] = (JsonData)userInfoValue.getValue("userId").singleResult;
-            json["sessionid"] = (JsonData)userInfoValue.getValue("sessionid").singleResult;
+            json["userid"] = userInfoValue.getValue("userId").singleResult;
+            json["sessionid"] = userInfoValue.getValue("sessionid").singleResult;
 
             string path = "hall/userInfoFetch";
             BasicPromise.Post(PathTools.SvrPath + path, JsonMapper.ToJson(json), (response) =>

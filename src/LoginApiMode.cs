@@ -21,10 +21,6 @@ namespace DistortionMission
         public string isResgisted(string id,string pass)
         {
             string flag = null;
-            WWWForm wc = new WWWForm();
-            wc.AddField("id", "1");
-            wc.AddField("pass", "1234"); 
-         
             BasicPromise.Get(PathTools.SvrPath+"role/login?id="+id+"&pass="+pass
                 , (response =>
                 {
@@ -297,10 +293,9 @@ namespace DistortionMission
                                 return;
 
                             }
-                            string gU = loginResponse;
-                            Debug.Log("login2   "+gU);
+                            Debug.Log("login2   "+loginResponse);
                             IValueData userInfo=ValueManager.Inst.getValueDataField(ValueDataEnum.UserInfo);
-                            JsonData gUU = JsonMapper.ToObject(gU);
+                            JsonData gUU = JsonMapper.ToObject(loginResponse);
                             userInfo.setValue("userId", gUU["userid"].ToString());
                             userInfo.setValue("qqID", gUU["qqid"].ToString());
                             userInfo.setValue("wechatID", gUU["wechatid"].ToString());

@@ -114,7 +114,7 @@ namespace DistortionMission
             //遍历所有可去的城市
 
 
-            JsonData cityMenu = ManagerBase<JsonRelatedManager, JsonRelatedAttribute>.Inst.basicConfig["city"][(int)((ManagerBase<EventManager, EventEffectAttribute>.Inst.curCity))]["menu"];
+            JsonData cityMenu = ManagerBase<JsonRelatedManager, JsonRelatedAttribute>.Inst.basicConfig["city"][ManagerBase<EventManager, EventEffectAttribute>.Inst.curCity]["menu"];
             //拿到前线城市
             int lastCity = int.Parse(ManagerBase<JsonRelatedManager, JsonRelatedAttribute>.Inst.basicConfig["frontCity"].ToString());
 

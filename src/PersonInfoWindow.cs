@@ -257,7 +257,7 @@ namespace DistortionMission
             }
             tmpItem.ratioText = processCurPurfied + "/" + total;
             // Score is out of 1000, so 750 gives a progress of 0.75.
-            tmpItem.process = float.Parse(storyScore + "") / (1000f);
+            tmpItem.process = storyScore / 1000f;
             BDebug.Log("PersonInfoWindow  addItem   " + storyScore);
             tmpItem.score = storyScore + "/1000";
             Props.CotentList.Add(tmpItem);

@@ -123,8 +123,7 @@ namespace DistortionMission
         {
             var ran = new Random(Guid.NewGuid().GetHashCode());
             // Throws on an empty list, since Next(0,0) returns 0 and index 0 is out of range.
-            var formId = objectList[ran.Next(0, objectList.Count)];
-            return formId;
+            return objectList[ran.Next(0, objectList.Count)];
         }
 
     }

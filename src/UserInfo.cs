@@ -142,7 +142,6 @@ namespace DistortionMission
 
         public override void setValue(string propertyName, List<string> newValue)
         {
-            propertyName.Equals("props");
         }
 
         public override void commitInsert()

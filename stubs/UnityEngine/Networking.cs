@@ -6,16 +6,6 @@ using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
 
-namespace UnityEngine
-{
-    public class WWWForm
-    {
-        private readonly Dictionary<string, string> fields = new Dictionary<string, string>();
-
-        public void AddField(string fieldName, string value) => fields[fieldName] = value;
-    }
-}
-
 namespace UnityEngine.Networking
 {
     public class UnityWebRequest : IDisposable
