@@ -16,10 +16,10 @@ namespace DistortionMission
         /// Cached on first use so later calls skip the manager lookup.
         /// </summary>
         IValueData storyInfo;
-        public void excuteEffect(List<string> outputArgs, List<string> inputputArgs)
+        public void executeEffect(List<string> outputArgs, List<string> inputArgs)
         {
-            string oHitCls = inputputArgs[0];
-            string eHitCls = inputputArgs[1];
+            string oHitCls = inputArgs[0];
+            string eHitCls = inputArgs[1];
             if (storyInfo == null)
             {
                 storyInfo = ManagerBase<ValueManager, ValueDataAttribute>.Inst.getValueDataField(ValueDataEnum.StoryInfo);
@@ -97,7 +97,7 @@ namespace DistortionMission
             {
                 if (StringToLogic.getConResult(oConditionPreCal[i]))
                 {
-                    StringToOperation.excuteEffectStringList(eEffectPreCal[i]);
+                    StringToOperation.executeEffectStringList(eEffectPreCal[i]);
                     for (int j=0, count = oDescPreCal[i].Count;j< count; j++)
                     {
                         // Descriptions that are empty or only spaces are not shown.
@@ -201,7 +201,7 @@ namespace DistortionMission
             {
                 if (StringToLogic.getConResult(oConditionPostCal[i]))
                 {
-                    StringToOperation.excuteEffectStringList(eEffectPostCal[i]);
+                    StringToOperation.executeEffectStringList(eEffectPostCal[i]);
                     for (int j = 0, count = oDescPostCal[i].Count; j < count; j++)
                     {
                         if (oDescPostCal[i][j].Replace(" ", "").CompareTo("") != 0)

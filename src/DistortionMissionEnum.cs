@@ -73,10 +73,10 @@ namespace DistortionMission{
 
     public interface IEventEffect{
         /// <summary>
-        /// The effect takes its arguments from inputputArgs and writes any results into outputArgs,
+        /// The effect takes its arguments from inputArgs and writes any results into outputArgs,
         /// so the caller owns and supplies both lists.
         /// </summary>
-        void excuteEffect(System.Collections.Generic.List<string> outputArgs, System.Collections.Generic.List<string> inputputArgs);
+        void executeEffect(System.Collections.Generic.List<string> outputArgs, System.Collections.Generic.List<string> inputArgs);
     }    
 
     public enum ValueDataEnum

@@ -124,7 +124,7 @@ namespace DistortionMission
             {
                 if (StringToLogic.getConResult(decision.effectCon[i]))
                 {
-                    StringToOperation.excuteEffectStringList(decision.effect[i]);
+                    StringToOperation.executeEffectStringList(decision.effect[i]);
                     foreach (var descId in decision.addDyc[i].Where(d => d != ""))
                     {
                         addWillShowDynDesc(descId);

@@ -155,12 +155,12 @@ namespace DistortionMission
                 {
                     // Parsing happens only when a callback exists, so passing null skips the JSON
                     // work entirely.
-                    JsonData JP = JsonMapper.ToObject(response);
+                    JsonData jsonObject = JsonMapper.ToObject(response);
                     // An empty friendPortUrl is treated as "no user found", and the callback is
                     // not called at all, so the caller sees nothing for a miss.
-                    if (JP["friendPortUrl"].ToString().CompareTo("") != 0)
+                    if (jsonObject["friendPortUrl"].ToString().CompareTo("") != 0)
                     {
-                        afterSearch(JP);
+                        afterSearch(jsonObject);
                     }
 
                 }
@@ -191,21 +191,21 @@ namespace DistortionMission
                 }
                 Debug.Log("friendFetch   " + response);
                 // 解析响应
-                JsonData JP = JsonMapper.ToObject(response);
+                JsonData jsonObject = JsonMapper.ToObject(response);
                 // The eight lists are written as parallel arrays: index i of friendUserIdList,
                 // friendPortUrlList, friendNameList and friendDescList describe the same friend,
                 // and likewise for the apply lists. Readers must keep them in step.
                 var friendValueData = ValueManager.Inst.getValueDataField(ValueDataEnum.FriendInfo);
                 // Each field is turned back into text and parsed into List<string>; a missing key
                 // throws here and stops the rest of the updates.
-                friendValueData.setValue("friendUserIdList", JsonMapper.ToObject<List<string>>(JP["friendUserIdList"].ToString()));
-                friendValueData.setValue("friendPortUrlList", JsonMapper.ToObject<List<string>>(JP["friendPortUrlList"].ToString()));
-                friendValueData.setValue("friendNameList", JsonMapper.ToObject<List<string>>(JP["friendNameList"].ToString()));
-                friendValueData.setValue("friendDescList", JsonMapper.ToObject<List<string>>(JP["friendDescList"].ToString()));
-                friendValueData.setValue("applyUserIdList", JsonMapper.ToObject<List<string>>(JP["applyUserIdList"].ToString()));
-                friendValueData.setValue("applyPortUrlList", JsonMapper.ToObject<List<string>>(JP["applyPortUrlList"].ToString()));
-                friendValueData.setValue("applyNameList", JsonMapper.ToObject<List<string>>(JP["applyNameList"].ToString()));
-                friendValueData.setValue("applyDescList", JsonMapper.ToObject<List<string>>(JP["applyDescList"].ToString()));
+                friendValueData.setValue("friendUserIdList", JsonMapper.ToObject<List<string>>(jsonObject["friendUserIdList"].ToString()));
+                friendValueData.setValue("friendPortUrlList", JsonMapper.ToObject<List<string>>(jsonObject["friendPortUrlList"].ToString()));
+                friendValueData.setValue("friendNameList", JsonMapper.ToObject<List<string>>(jsonObject["friendNameList"].ToString()));
+                friendValueData.setValue("friendDescList", JsonMapper.ToObject<List<string>>(jsonObject["friendDescList"].ToString()));
+                friendValueData.setValue("applyUserIdList", JsonMapper.ToObject<List<string>>(jsonObject["applyUserIdList"].ToString()));
+                friendValueData.setValue("applyPortUrlList", JsonMapper.ToObject<List<string>>(jsonObject["applyPortUrlList"].ToString()));
+                friendValueData.setValue("applyNameList", JsonMapper.ToObject<List<string>>(jsonObject["applyNameList"].ToString()));
+                friendValueData.setValue("applyDescList", JsonMapper.ToObject<List<string>>(jsonObject["applyDescList"].ToString()));
                 // Runs only after all eight lists are stored, so the callback always sees a full
                 // refresh.
                 if (afterFetch != null)
@@ -237,16 +237,16 @@ namespace DistortionMission
                 }
                 Debug.Log("friendFetch   " + response);
                 // 解析响应
-                JsonData JP = JsonMapper.ToObject(response);
+                JsonData jsonObject = JsonMapper.ToObject(response);
                 var friendValueData = ValueManager.Inst.getValueDataField(ValueDataEnum.FriendInfo);
-                friendValueData.setValue("friendUserIdList", JsonMapper.ToObject<List<string>>(JP["friendUserIdList"].ToString()));
-                friendValueData.setValue("friendPortUrlList", JsonMapper.ToObject<List<string>>(JP["friendPortUrlList"].ToString()));
-                friendValueData.setValue("friendNameList", JsonMapper.ToObject<List<string>>(JP["friendNameList"].ToString()));
-                friendValueData.setValue("friendDescList", JsonMapper.ToObject<List<string>>(JP["friendDescList"].ToString()));
-                friendValueData.setValue("applyUserIdList", JsonMapper.ToObject<List<string>>(JP["applyUserIdList"].ToString()));
-                friendValueData.setValue("applyPortUrlList", JsonMapper.ToObject<List<string>>(JP["applyPortUrlList"].ToString()));
-                friendValueData.setValue("applyNameList", JsonMapper.ToObject<List<string>>(JP["applyNameList"].ToString()));
-                friendValueData.setValue("applyDescList", JsonMapper.ToObject<List<string>>(JP["applyDescList"].ToString()));
+                friendValueData.setValue("friendUserIdList", JsonMapper.ToObject<List<string>>(jsonObject["friendUserIdList"].ToString()));
+                friendValueData.setValue("friendPortUrlList", JsonMapper.ToObject<List<string>>(jsonObject["friendPortUrlList"].ToString()));
+                friendValueData.setValue("friendNameList", JsonMapper.ToObject<List<string>>(jsonObject["friendNameList"].ToString()));
+                friendValueData.setValue("friendDescList", JsonMapper.ToObject<List<string>>(jsonObject["friendDescList"].ToString()));
+                friendValueData.setValue("applyUserIdList", JsonMapper.ToObject<List<string>>(jsonObject["applyUserIdList"].ToString()));
+                friendValueData.setValue("applyPortUrlList", JsonMapper.ToObject<List<string>>(jsonObject["applyPortUrlList"].ToString()));
+                friendValueData.setValue("applyNameList", JsonMapper.ToObject<List<string>>(jsonObject["applyNameList"].ToString()));
+                friendValueData.setValue("applyDescList", JsonMapper.ToObject<List<string>>(jsonObject["applyDescList"].ToString()));
 
 
             }, (exception) =>

@@ -280,10 +280,10 @@ namespace DistortionMission
 
             this.CommitProps();
             BDebug.Log("initData");
-            List<string> langeStrs = JsonRelatedManager.Inst.getLanguageNameList();
+            List<string> languageNames = JsonRelatedManager.Inst.getLanguageNameList();
             // Clearing first keeps options from piling up each time the window opens or saves.
             this.languageDropdown.ClearOptions();
-            this.languageDropdown.AddOptions(langeStrs);
+            this.languageDropdown.AddOptions(languageNames);
             this.languageDropdown.value = JsonRelatedManager.Inst.getCurLanguageIndex();
         }
         #endregion

@@ -7,7 +7,7 @@ namespace DistortionMission
     [EventEffectAttribute((int)EventEffectEnum.GetRand, "参数0：背景图片相对于runtime的路径")]
     public class GetRand : IEventEffect
     {
-        public void excuteEffect(List<string> outputArgs, List<string> inputputArgs)
+        public void executeEffect(List<string> outputArgs, List<string> inputArgs)
         {
             string targetNPVName = outputArgs[0];
             double jieguo = (new Random(Guid.NewGuid().GetHashCode ()).NextDouble());

@@ -496,10 +496,10 @@ namespace DistortionMission
                 {
                     JsonData jsonObject = JsonMapper.ToObject(response);
                     Debug.Log("advInfoFetch1   " + response);
-                    IValueData getValueData = ManagerBase<ValueManager, ValueDataAttribute>.Inst.getValueDataField(ValueDataEnum.AdvInfo);
-                    getValueData.setValue("purify", jsonObject["purify"].ToString());
-                    getValueData.setValue("recoverySpeed", jsonObject["recoverySpeed"].ToString());
-                    getValueData.setValue("lastCheckTime", jsonObject["lastCheckTime"].ToString());
+                    IValueData valueData = ManagerBase<ValueManager, ValueDataAttribute>.Inst.getValueDataField(ValueDataEnum.AdvInfo);
+                    valueData.setValue("purify", jsonObject["purify"].ToString());
+                    valueData.setValue("recoverySpeed", jsonObject["recoverySpeed"].ToString());
+                    valueData.setValue("lastCheckTime", jsonObject["lastCheckTime"].ToString());
                 }
             }, (exception) =>
             {

@@ -13,13 +13,13 @@ namespace DistortionMission
     [EventEffect((int)EventEffectEnum.HidenValue, "入参0：隐藏值，入参1：隐藏值，以此类推")]
     public class HidenValue : IEventEffect
     {
-        public void excuteEffect(List<string> outputArgs, List<string> inputputArgs)
+        public void executeEffect(List<string> outputArgs, List<string> inputArgs)
         {
             IValueData storyInfo = ManagerBase<ValueManager, ValueDataAttribute>.Inst.getValueDataField(ValueDataEnum.StoryInfo);
-            for (int i = 0; i < inputputArgs.Count; i++)
+            for (int i = 0; i < inputArgs.Count; i++)
             {
-                storyInfo.setValue("is"+char.ToUpper(inputputArgs[i][0])+inputputArgs[i].Substring(1) + "Show", "false");
-                BDebug.Log("InitValue excuteEffect   " +inputputArgs[i]);
+                storyInfo.setValue("is"+char.ToUpper(inputArgs[i][0])+inputArgs[i].Substring(1) + "Show", "false");
+                BDebug.Log("InitValue executeEffect   " +inputArgs[i]);
             }
         }
     }

@@ -142,12 +142,12 @@ namespace DistortionMission
             return key;
         }
 
-        public List<string> getSotryPassList(int storyIndex)
+        public List<string> getStoryPassList(int storyIndex)
         {
             return JsonMapper.ToObject<List<string>>(basicConfig["story"][storyIndex]["pass"].ToJson());
         }
 
-        public List<string> getSotryMonsterList(int storyIndex)
+        public List<string> getStoryMonsterList(int storyIndex)
         {
             return JsonMapper.ToObject<List<string>>(basicConfig["story"][storyIndex]["monster"].ToJson());
         }

@@ -18,22 +18,22 @@ namespace DistortionMission
         {
         }
 
-        public string isResgisted(string id,string pass)
+        public string isRegistered(string id,string pass)
         {
             string flag = null;
             BasicPromise.Get(PathTools.SvrPath+"role/login?id="+id+"&pass="+pass
                 , (response =>
                 {
 
-                    JsonData a = JsonMapper.ToObject<JsonData>(response);
-                    flag= a["data"].ToString();
+                    JsonData jsonObject = JsonMapper.ToObject<JsonData>(response);
+                    flag= jsonObject["data"].ToString();
                     Debug.Log(flag);
                 }), exception => { ExceptionSettle.requestFail(exception); });
             return flag;
         }
 
         //没有对应平台账号时
-        public string resgister(JsonData userInfo,int platformType)
+        public string register(JsonData userInfo,int platformType)
         {
             string flag = null;
 
@@ -171,7 +171,7 @@ namespace DistortionMission
             }
         }
 
-        private JsonData getUnionUserInfoByMulPlatform(JsonData platformUerInfo, int platformType)
+        private JsonData getUnionUserInfoByMulPlatform(JsonData platformUserInfo, int platformType)
         {
             JsonData unionUserInfo=new JsonData();
             
@@ -181,24 +181,24 @@ namespace DistortionMission
             {
                 if (Application.platform == RuntimePlatform.IPhonePlayer)
                 {
-                    unionUserInfo["qqID"] = platformUerInfo["credential"]["openid"].ToString();
+                    unionUserInfo["qqID"] = platformUserInfo["credential"]["openid"].ToString();
                     unionUserInfo["wechatID"] = "";
-                    unionUserInfo["nickname"] = platformUerInfo["nickname"].ToString();
-                    unionUserInfo["headPortraitUrl"] = platformUerInfo["figureurl"].ToString();
+                    unionUserInfo["nickname"] = platformUserInfo["nickname"].ToString();
+                    unionUserInfo["headPortraitUrl"] = platformUserInfo["figureurl"].ToString();
                 }
                 else if (Application.platform == RuntimePlatform.Android)
                 {
-                    unionUserInfo["qqID"] = platformUerInfo["userID"].ToString();
+                    unionUserInfo["qqID"] = platformUserInfo["userID"].ToString();
                     unionUserInfo["wechatID"] = "";
-                    unionUserInfo["nickname"] = platformUerInfo["userName"].ToString();
-                    unionUserInfo["headPortraitUrl"] = platformUerInfo["userIcon"].ToString();
+                    unionUserInfo["nickname"] = platformUserInfo["userName"].ToString();
+                    unionUserInfo["headPortraitUrl"] = platformUserInfo["userIcon"].ToString();
                 }
                 else if (Application.platform == RuntimePlatform.WindowsEditor)
                 {
-                    unionUserInfo["qqID"] = platformUerInfo["userID"].ToString();
+                    unionUserInfo["qqID"] = platformUserInfo["userID"].ToString();
                     unionUserInfo["wechatID"] = "";
-                    unionUserInfo["nickname"] = platformUerInfo["userName"].ToString();
-                    unionUserInfo["headPortraitUrl"] = platformUerInfo["userIcon"].ToString();
+                    unionUserInfo["nickname"] = platformUserInfo["userName"].ToString();
+                    unionUserInfo["headPortraitUrl"] = platformUserInfo["userIcon"].ToString();
                 }
             
             }
@@ -208,23 +208,23 @@ namespace DistortionMission
                 if (Application.platform == RuntimePlatform.IPhonePlayer )
                 {
                     unionUserInfo["qqID"] ="";
-                    unionUserInfo["wechatID"] = platformUerInfo["openid"].ToString();
-                    unionUserInfo["nickname"] = platformUerInfo["nickname"].ToString();
-                    unionUserInfo["headPortraitUrl"] = platformUerInfo["headimgurl"].ToString();
+                    unionUserInfo["wechatID"] = platformUserInfo["openid"].ToString();
+                    unionUserInfo["nickname"] = platformUserInfo["nickname"].ToString();
+                    unionUserInfo["headPortraitUrl"] = platformUserInfo["headimgurl"].ToString();
                 }
                 else if (Application.platform == RuntimePlatform.Android)
                 {
                     unionUserInfo["qqID"] = "";
-                    unionUserInfo["wechatID"] = platformUerInfo["userID"].ToString();
-                    unionUserInfo["nickname"] = platformUerInfo["userName"].ToString();
-                    unionUserInfo["headPortraitUrl"] = platformUerInfo["userIcon"].ToString();
+                    unionUserInfo["wechatID"] = platformUserInfo["userID"].ToString();
+                    unionUserInfo["nickname"] = platformUserInfo["userName"].ToString();
+                    unionUserInfo["headPortraitUrl"] = platformUserInfo["userIcon"].ToString();
                 }
                 else if (Application.platform == RuntimePlatform.WindowsEditor)
                 {
                     unionUserInfo["qqID"] = "";
-                    unionUserInfo["wechatID"] = platformUerInfo["userID"].ToString();
-                    unionUserInfo["nickname"] = platformUerInfo["userName"].ToString();
-                    unionUserInfo["headPortraitUrl"] = platformUerInfo["userIcon"].ToString();
+                    unionUserInfo["wechatID"] = platformUserInfo["userID"].ToString();
+                    unionUserInfo["nickname"] = platformUserInfo["userName"].ToString();
+                    unionUserInfo["headPortraitUrl"] = platformUserInfo["userIcon"].ToString();
                 }
             }
             unionUserInfo["passward"] = "";
@@ -256,17 +256,17 @@ namespace DistortionMission
             return unionUserInfo;
         }
         
-        private void registerSettle(JsonData platformUerInfo, int platformType)
+        private void registerSettle(JsonData platformUserInfo, int platformType)
         {
-            JsonData unionUserInfo=getUnionUserInfoByMulPlatform(platformUerInfo, platformType);
+            JsonData unionUserInfo=getUnionUserInfoByMulPlatform(platformUserInfo, platformType);
             
             BDebug.Log("userInfo commitInsert1");
-            JsonData login_u=new JsonData();
+            JsonData userInsertRequest=new JsonData();
             string str = JsonMapper.ToJson(unionUserInfo);
-            login_u["data"]= str;
-            string api_2 = "hall/userInfoInsert";  
+            userInsertRequest["data"]= str;
+            string userInsertApi = "hall/userInfoInsert";  
             BDebug.Log("userInfoInsert2   "+JsonMapper.ToJson(unionUserInfo)); 
-            BasicPromise.Post(PathTools.SvrPath+api_2, JsonMapper.ToJson(login_u),
+            BasicPromise.Post(PathTools.SvrPath+userInsertApi, JsonMapper.ToJson(userInsertRequest),
                 (userInsertResponse => {
                     if (userInsertResponse.CompareTo("multiLogin")==0)
                     {
@@ -295,18 +295,18 @@ namespace DistortionMission
                             }
                             Debug.Log("login2   "+loginResponse);
                             IValueData userInfo=ValueManager.Inst.getValueDataField(ValueDataEnum.UserInfo);
-                            JsonData gUU = JsonMapper.ToObject(loginResponse);
-                            userInfo.setValue("userId", gUU["userid"].ToString());
-                            userInfo.setValue("qqID", gUU["qqid"].ToString());
-                            userInfo.setValue("wechatID", gUU["wechatid"].ToString());
-                            userInfo.setValue("nickname", gUU["nickName"].ToString());
-                            userInfo.setValue("passward", gUU["passward"].ToString());
-                            userInfo.setValue("signState", gUU["signstate"].ToString());
-                            userInfo.setValue("sessionid", gUU["sessionid"].ToString());
-                            userInfo.setValue("headPortraitUrl", gUU["headportraiturl"].ToString());
-                            userInfo.setValue("svrNum", gUU["svrNum"].ToString());
-                            userInfo.setValue("isRealAuth", gUU["isRealAuth"].ToString());
-                            userInfo.setValue("accountProcess", gUU["accountProcess"].ToString());
+                            JsonData loginUserInfo = JsonMapper.ToObject(loginResponse);
+                            userInfo.setValue("userId", loginUserInfo["userid"].ToString());
+                            userInfo.setValue("qqID", loginUserInfo["qqid"].ToString());
+                            userInfo.setValue("wechatID", loginUserInfo["wechatid"].ToString());
+                            userInfo.setValue("nickname", loginUserInfo["nickName"].ToString());
+                            userInfo.setValue("passward", loginUserInfo["passward"].ToString());
+                            userInfo.setValue("signState", loginUserInfo["signstate"].ToString());
+                            userInfo.setValue("sessionid", loginUserInfo["sessionid"].ToString());
+                            userInfo.setValue("headPortraitUrl", loginUserInfo["headportraiturl"].ToString());
+                            userInfo.setValue("svrNum", loginUserInfo["svrNum"].ToString());
+                            userInfo.setValue("isRealAuth", loginUserInfo["isRealAuth"].ToString());
+                            userInfo.setValue("accountProcess", loginUserInfo["accountProcess"].ToString());
                             
                             BDebug.Log("login3    "+userInfo.getValue("userId").singleResult);
 

@@ -119,7 +119,7 @@ namespace DistortionMission
             int lastCity = int.Parse(ManagerBase<JsonRelatedManager, JsonRelatedAttribute>.Inst.basicConfig["frontCity"].ToString());
 
             //清除上次存留的记录
-            this.Props.CotentList.Clear();
+            this.Props.ContentList.Clear();
 
             CommitProps();
 
@@ -141,7 +141,7 @@ namespace DistortionMission
         {
             PropItem propItem = new PropItem();
             //判断逻辑
-            int id = this.Props.CotentList.Count;
+            int id = this.Props.ContentList.Count;
             propItem.width = scrollGridGroup.cellSize.x;
             propItem.height = scrollGridGroup.cellSize.y;
             propItem.ComponentType = typeof(Component_PropItem);
@@ -165,7 +165,7 @@ namespace DistortionMission
                 {
                     //返回前置关卡通过状态 
                     List<String> itemList = this.gameInfo.getValue("scoreItemId").multipleResult;
-                    List<String> scoreItems = ManagerBase<JsonRelatedManager, JsonRelatedAttribute>.Inst.getSotryPassList(prestory);
+                    List<String> scoreItems = ManagerBase<JsonRelatedManager, JsonRelatedAttribute>.Inst.getStoryPassList(prestory);
 
 
                     // Only the first entry of the pass list decides; an empty list throws here.
@@ -209,10 +209,10 @@ namespace DistortionMission
                     );
                 }
                 //添加item数据，并提交   
-                Props.CotentList.Add(propItem);
+                Props.ContentList.Add(propItem);
                 // Each branch adds, marks and commits its own item, so every entry is pushed at
                 // once rather than waiting for the commit at the end of initData.
-                this.Props.CotentList.SetChangedData(propItem);
+                this.Props.ContentList.SetChangedData(propItem);
                 CommitProps();
 
             }
@@ -224,7 +224,7 @@ namespace DistortionMission
                 {
                     //返回前置关卡通过状态 
                     List<String> itemList = this.gameInfo.getValue("scoreItemId").multipleResult;
-                    List<String> scoreItems = ManagerBase<JsonRelatedManager, JsonRelatedAttribute>.Inst.getSotryPassList(prestory);
+                    List<String> scoreItems = ManagerBase<JsonRelatedManager, JsonRelatedAttribute>.Inst.getStoryPassList(prestory);
 
 
                     ps = itemList.Contains(scoreItems[0]);
@@ -273,8 +273,8 @@ namespace DistortionMission
                     );
                 }
                 //添加item数据，并提交   
-                Props.CotentList.Add(propItem);
-                this.Props.CotentList.SetChangedData(propItem);
+                Props.ContentList.Add(propItem);
+                this.Props.ContentList.SetChangedData(propItem);
                 CommitProps();
 
             }
@@ -284,7 +284,7 @@ namespace DistortionMission
                 // for the reward under story/quick.
                 int index = Convert.ToInt32(cityMenu["keyinfo"].ToString());
                 List<String> itemIdList = this.gameInfo.getValue("scoreItemId").multipleResult;
-                List<String> scoreItems = ManagerBase<JsonRelatedManager, JsonRelatedAttribute>.Inst.getSotryMonsterList(index);
+                List<String> scoreItems = ManagerBase<JsonRelatedManager, JsonRelatedAttribute>.Inst.getStoryMonsterList(index);
                 int preComplete = scoreItems.Count;
                 int number = 0;
                 //遍历剧情的itemid看看通关情况
@@ -357,8 +357,8 @@ namespace DistortionMission
                     );
                 }
                 //添加item数据，并提交   
-                Props.CotentList.Add(propItem);
-                this.Props.CotentList.SetChangedData(propItem);
+                Props.ContentList.Add(propItem);
+                this.Props.ContentList.SetChangedData(propItem);
                 CommitProps();
 
             }
@@ -394,8 +394,8 @@ namespace DistortionMission
 
                 );
                 //添加item数据，并提交
-                Props.CotentList.Add(propItem);
-                this.Props.CotentList.SetChangedData(propItem);
+                Props.ContentList.Add(propItem);
+                this.Props.ContentList.SetChangedData(propItem);
                 CommitProps();
             }
 

@@ -14,7 +14,7 @@ namespace DistortionMission
         /// rebuild the cells.
         /// </summary>
         [ComponentValueBind("ScrollView", typeof(ScrollRectAdaptor), "ContentMap")]
-        public PropsList<PropItem> CotentList = new PropsList<PropItem>();
+        public PropsList<PropItem> ContentList = new PropsList<PropItem>();
 
         [ComponentValueBind("descTextSW", typeof(ScrollRectAdaptor), "ContentMap")]
         public PropsList<sglDynValueItem> DescTextList = new PropsList<sglDynValueItem>();

@@ -207,30 +207,30 @@ namespace DistortionMission
             CommitProps();
             // Cleared because Open runs every time; without this each reopen would append
             // duplicate chapters.
-            Props.CotentList.Clear();
+            Props.ContentList.Clear();
             for (var i = 0; i < jsonList.Count; i++)
             {
                 var itemStoryName = JsonRelatedManager.Inst.getAStringByBasicConfig(jsonList[i]["showName"] + "");
                 BDebug.Log("addItemName   " + itemStoryName);
                 // The first pass id marks the chapter as completed when it appears in the player's
                 // scored item ids.
-                var passIdList = JsonRelatedManager.Inst.getSotryPassList(i);
+                var passIdList = JsonRelatedManager.Inst.getStoryPassList(i);
 
-                var monsterIdList = JsonRelatedManager.Inst.getSotryMonsterList(i);
+                var monsterIdList = JsonRelatedManager.Inst.getStoryMonsterList(i);
                 var itemIsStoryPassed = (scoreItemIdList.Contains(passIdList[0]));
                 var itemProcessTotal = monsterIdList.Count;
-                var itemProcessCurPurfied = 0;
+                var itemProcessCurPurified = 0;
                 for (var u = 0; u < monsterIdList.Count; u++)
                 {
                     if (scoreItemIdList.Contains(monsterIdList[u]))
                     {
-                        itemProcessCurPurfied++;
+                        itemProcessCurPurified++;
                     }
                 }
 
                 // storyScore is read by the same index as the config story list, so it must have
                 // at least as many entries or this throws.
-                addItem(itemStoryName, itemIsStoryPassed, itemProcessCurPurfied, itemProcessTotal, int.Parse(storyScoreList[i]));
+                addItem(itemStoryName, itemIsStoryPassed, itemProcessCurPurified, itemProcessTotal, int.Parse(storyScoreList[i]));
             }
             CommitProps();
         }
@@ -240,7 +240,7 @@ namespace DistortionMission
         #endregion
         #endregion
         #region 添加项
-        private void addItem(string storyName, bool isStoryPassed, int processCurPurfied, int total, int storyScore)
+        private void addItem(string storyName, bool isStoryPassed, int processCurPurified, int total, int storyScore)
         {
             BDebug.Log("addItem   " + storyName);
             var tmpItem = new ProcessItem();
@@ -255,12 +255,12 @@ namespace DistortionMission
                 tmpItem.storyText = storyName + JsonRelatedManager.Inst.getAStringByBasicConfig("000050");
 
             }
-            tmpItem.ratioText = processCurPurfied + "/" + total;
+            tmpItem.ratioText = processCurPurified + "/" + total;
             // Score is out of 1000, so 750 gives a progress of 0.75.
             tmpItem.process = storyScore / 1000f;
             BDebug.Log("PersonInfoWindow  addItem   " + storyScore);
             tmpItem.score = storyScore + "/1000";
-            Props.CotentList.Add(tmpItem);
+            Props.ContentList.Add(tmpItem);
             CommitProps();
         }
         #endregion

@@ -30,7 +30,7 @@ namespace DistortionMission
         public string purifyButtonText;
         
         [ComponentValueBind("ScrollView", typeof(ScrollRectAdaptor), "ContentMap")] 
-        public PropsList<ProcessItem> CotentList = new PropsList<ProcessItem>();
+        public PropsList<ProcessItem> ContentList = new PropsList<ProcessItem>();
 
         [ComponentValueBind("time", typeof(Text), "text")] 
         public string time = "";
@@ -92,7 +92,7 @@ namespace DistortionMission
         private float recoverySpeed = 0.001f;
         private float advPurify = 0;
         
-        private int coroutineCount = 0;
+        private int coroutineId = 0;
         public PurifyWindow(string path) : base(path)
         {
         }
@@ -202,7 +202,7 @@ namespace DistortionMission
 
             // The coroutine gets the speed on the 0 to 1 scale so it matches Props.purify; the
             // returned id is kept so Close can stop it.
-            coroutineCount = IEnumeratorTool.StartCoroutine(timeSubtract(recoverySpeed / 100f));
+            coroutineId = IEnumeratorTool.StartCoroutine(timeSubtract(recoverySpeed / 100f));
         }
         
 
@@ -237,7 +237,7 @@ namespace DistortionMission
         {
             if (Props.purify < 1f && IsOpen)
             {
-                IEnumeratorTool.StopCoroutine(coroutineCount);
+                IEnumeratorTool.StopCoroutine(coroutineId);
             }
             base.Close();
         }

@@ -29,7 +29,7 @@ namespace DistortionMission
         /// <summary>
         /// 获取一个随机国家名称字符
         /// </summary>
-        public static string getRnadomCountryName()
+        public static string getRandomCountryName()
         {
             var ran = new Random(Guid.NewGuid().GetHashCode());
             var countryNameList = new List<string>()
@@ -59,8 +59,8 @@ namespace DistortionMission
             }
             var ran = new Random(Guid.NewGuid().GetHashCode());
             //获取随机浮点数
-            var sudoRandomNum = NextDouble(ran, 0.0, 1.0);
-            var tmpRandomNum = sudoRandomNum * sum;
+            var pseudoRandomNum = NextDouble(ran, 0.0, 1.0);
+            var tmpRandomNum = pseudoRandomNum * sum;
             for (var i = 0; i < realEventNoneWeightList.Count; i++)
             {
                 tmpRandomNum = tmpRandomNum - double.Parse(realEventWeightList[i] + "");
@@ -78,14 +78,14 @@ namespace DistortionMission
         /// <summary>
         /// 根据小数判断概率是否通过
         /// </summary>
-        public static bool decideWhetherByPropertion(double probability)
+        public static bool decideWhetherByProportion(double probability)
         {
 
             var ran = new Random(Guid.NewGuid().GetHashCode());
             //获取随机浮点数
-            var sudoRandomNum = NextDouble(ran, 0.0, 1.0);
+            var pseudoRandomNum = NextDouble(ran, 0.0, 1.0);
             // A probability of 0 or below never passes; 1 or above always passes.
-            if (sudoRandomNum < probability)
+            if (pseudoRandomNum < probability)
             {
                 return true;
             }

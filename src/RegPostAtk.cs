@@ -16,28 +16,28 @@ namespace DistortionMission
     [EventEffectAttribute((int)EventEffectEnum.RegPostAtk, "")]
     public class RegPostAtk : IEventEffect
     {
-        public void excuteEffect(List<string> outputArgs, List<string> inputputArgs)
+        public void executeEffect(List<string> outputArgs, List<string> inputArgs)
         {
-            string regConstance = inputputArgs[0];
-            string preAtkEffect = inputputArgs[1];
-            string preAtkDyc = inputputArgs[2];
-            string rodNumber = inputputArgs[3];
+            string regCondition = inputArgs[0];
+            string preAtkEffect = inputArgs[1];
+            string preAtkDyc = inputArgs[2];
+            string rodNumber = inputArgs[3];
 
             if (rodNumber.CompareTo("1") == 0)
             {
-                EventManager.Inst.preAtkConRod1.Add(regConstance);
+                EventManager.Inst.preAtkConRod1.Add(regCondition);
                 EventManager.Inst.preAtkEftRod1.Add(new List<string> { preAtkEffect });
                 EventManager.Inst.preAtkDycRod1.Add(new List<string> { preAtkDyc });
             }
             else if (rodNumber.CompareTo("2") == 0)
             {
-                EventManager.Inst.preAtkConRod2.Add(regConstance);
+                EventManager.Inst.preAtkConRod2.Add(regCondition);
                 EventManager.Inst.preAtkEftRod2.Add(new List<string> { preAtkEffect });
                 EventManager.Inst.preAtkDycRod2.Add(new List<string> { preAtkDyc });
             }
             else if (rodNumber.CompareTo("3") == 0)
             {
-                EventManager.Inst.preAtkConRod3.Add(regConstance);
+                EventManager.Inst.preAtkConRod3.Add(regCondition);
                 EventManager.Inst.preAtkEftRod3.Add(new List<string> { preAtkEffect });
                 EventManager.Inst.preAtkDycRod3.Add(new List<string> { preAtkDyc });
             }

@@ -10,17 +10,17 @@ namespace DistortionMission
     {
         /**
          *注册队员阶段攻击事件队员
-         *@param inputputArgs[0] 优先级
-         *@param inputputArgs[1] 效果
-         *@param inputputArgs[2] 描述
-         *@param inputputArgs[3] 调查队次 
+         *@param inputArgs[0] 优先级
+         *@param inputArgs[1] 效果
+         *@param inputArgs[2] 描述
+         *@param inputArgs[3] 调查队次 
          */
-        public void excuteEffect(List<string> outputArgs, List<string> inputputArgs)
+        public void executeEffect(List<string> outputArgs, List<string> inputArgs)
         {
-            string priority = inputputArgs[0];
-            string eff = inputputArgs[1];
-            string des = inputputArgs[2];
-            string evtName = inputputArgs[3];
+            string priority = inputArgs[0];
+            string eff = inputArgs[1];
+            string des = inputArgs[2];
+            string evtName = inputArgs[3];
 
             if(evtName.CompareTo("1")==0){
                 EventManager.Inst.preAtkConRod1.Add(priority);

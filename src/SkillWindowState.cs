@@ -30,7 +30,7 @@ namespace DistortionMission
         /// 页面详细信息字段
         /// </summary>
         [ComponentValueBind("ScrollView", typeof(ScrollRectAdaptor), "ContentMap")]
-        public PropsList<PropItem> CotentList = new PropsList<PropItem>();
+        public PropsList<PropItem> ContentList = new PropsList<PropItem>();
         #endregion
         #region dynSv
         /// <summary>

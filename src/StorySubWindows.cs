@@ -11,7 +11,7 @@ namespace DistortionMission
     public class DecisionWindowState : APropsBase
     {
         [ComponentValueBind("ScrollView", typeof(ScrollRectAdaptor), "ContentMap")]
-        public PropsList<ButtonTextItem> CotentList = new PropsList<ButtonTextItem>();
+        public PropsList<ButtonTextItem> ContentList = new PropsList<ButtonTextItem>();
     }
 
     /// <summary>
@@ -29,7 +29,7 @@ namespace DistortionMission
 
         private void initData()
         {
-            Props.CotentList.Clear();
+            Props.ContentList.Clear();
             foreach (var decisionId in EventManager.Inst.getCurDecisionIdList())
             {
                 string id = decisionId;
@@ -42,7 +42,7 @@ namespace DistortionMission
                     AudioManager.Inst.playAudio("DECISION1");
                     EventManager.Inst.chooseDecision(id);
                 };
-                Props.CotentList.Add(item);
+                Props.ContentList.Add(item);
             }
             CommitProps();
         }

@@ -12,14 +12,14 @@ namespace DistortionMission
         private static string ope2 = "";
         private static string symbol = "";
         
-        public static void excuteEffectStringList(List<string> effectList)
+        public static void executeEffectStringList(List<string> effectList)
         {
             for (int i = 0; i < effectList.Count; i++)
             {
                 executeEffect(effectList[i]);
             }
         }
-        public static void excuteEffectStringList(string[] effectList)
+        public static void executeEffectStringList(string[] effectList)
         {
             for (int i = 0; i < effectList.Length; i++)
             {
@@ -61,7 +61,7 @@ namespace DistortionMission
                                 stackStr = tempStr + stackStr;
                             }
                         }
-                        subOptArray.Push(getNoneBancket(stackStr));
+                        subOptArray.Push(getNoneBracket(stackStr));
                     }
                     else
                     {
@@ -74,7 +74,7 @@ namespace DistortionMission
                     targetType = subOptArray.Pop() + targetType;
                 }
                 BDebug.Log("executeEffect2   " + targetType);
-                string result = getNoneBancket(targetType);
+                string result = getNoneBracket(targetType);
                 BDebug.Log("executeEffect3   " + sourceType + "   " + result);
 
                 //$跟随的是表达式向属性赋值
@@ -95,7 +95,7 @@ namespace DistortionMission
             {
                 BDebug.Log("executeEffect2  " + effectString);
                 splitEffect(effectString);
-                executeEffecctWithOutAssign();
+                executeEffectWithOutAssign();
                 BDebug.Log("execute    " + ValueManager.Inst.getValueDataField(ValueDataEnum.GameInfo).getValue("skills").multipleResult.Count.ToString());
             }
 
@@ -104,26 +104,26 @@ namespace DistortionMission
         }
 
         //如果字符串中包含+ - * / 会把这些字符进行拆分 将不包含运算符的字符串传入 不包含会转移为数字字符串
-        static string getNoneBancket(string noneBancketString)
+        static string getNoneBracket(string noneBracketString)
         {
             Stack<string> subOptArray = new Stack<string>();
-            int length = noneBancketString.Length;
+            int length = noneBracketString.Length;
             if (length == 0)
             {
-                return noneBancketString;
+                return noneBracketString;
             }
-            else if(!noneBancketString.Contains("+") && !noneBancketString.Contains("`") && !noneBancketString.Contains("*") && !noneBancketString.Contains("/"))
+            else if(!noneBracketString.Contains("+") && !noneBracketString.Contains("`") && !noneBracketString.Contains("*") && !noneBracketString.Contains("/"))
             {
-                 return getRightVarValueStr(noneBancketString);
+                 return getRightVarValueStr(noneBracketString);
             }
             else
             {
                 for (int i = 0; i < length; i++)
                 {
                     //如果是+条件
-                    if (noneBancketString[i].ToString() == "+" || noneBancketString[i].ToString() == "`")
+                    if (noneBracketString[i].ToString() == "+" || noneBracketString[i].ToString() == "`")
                     {
-                        string noneBancketMulDiv = "";
+                        string noneBracketMulDiv = "";
                         string tempStr = "";
                         while (subOptArray.Count != 0)
                         {
@@ -131,75 +131,75 @@ namespace DistortionMission
                             //如果是contains +
                             if (tempStr == "+")
                             {
-                                string value = (float.Parse(subOptArray.Pop()) + float.Parse(getNoneBancketMulDiv(noneBancketMulDiv))).ToString();
+                                string value = (float.Parse(subOptArray.Pop()) + float.Parse(getNoneBracketMulDiv(noneBracketMulDiv))).ToString();
                                 subOptArray.Push(value);
-                                subOptArray.Push(noneBancketString[i].ToString());
+                                subOptArray.Push(noneBracketString[i].ToString());
                                 break;
                             }
                             else if (tempStr == "`")
                             {
-                                string value = (float.Parse(subOptArray.Pop()) - float.Parse(getNoneBancketMulDiv(noneBancketMulDiv))).ToString();
+                                string value = (float.Parse(subOptArray.Pop()) - float.Parse(getNoneBracketMulDiv(noneBracketMulDiv))).ToString();
                                 subOptArray.Push(value);
-                                subOptArray.Push(noneBancketString[i].ToString());
+                                subOptArray.Push(noneBracketString[i].ToString());
                                 break;
                             }
                             else if (subOptArray.Count == 0)
                             {
-                                noneBancketMulDiv = tempStr + noneBancketMulDiv;
-                                subOptArray.Push(getNoneBancketMulDiv(noneBancketMulDiv));
-                                subOptArray.Push(noneBancketString[i].ToString());
+                                noneBracketMulDiv = tempStr + noneBracketMulDiv;
+                                subOptArray.Push(getNoneBracketMulDiv(noneBracketMulDiv));
+                                subOptArray.Push(noneBracketString[i].ToString());
                                 break;
                             }
                             else
                             {
-                                noneBancketMulDiv = tempStr + noneBancketMulDiv;
+                                noneBracketMulDiv = tempStr + noneBracketMulDiv;
                             }
                         }
                         continue;
                     }
                     else if (i == length - 1)
                     {
-                        string noneBancketMulDiv = "";
+                        string noneBracketMulDiv = "";
                         string tempStr = "";
-                        subOptArray.Push(noneBancketString[i].ToString());
+                        subOptArray.Push(noneBracketString[i].ToString());
                         while (subOptArray.Count != 0)
                         {
                             tempStr = subOptArray.Pop();
                             if (tempStr == "+")
                             {
-                                string value = (float.Parse(subOptArray.Pop()) + float.Parse(getNoneBancketMulDiv(noneBancketMulDiv))).ToString();
+                                string value = (float.Parse(subOptArray.Pop()) + float.Parse(getNoneBracketMulDiv(noneBracketMulDiv))).ToString();
                                 subOptArray.Push(value);
                                 break;
                             }
                             else if (tempStr == "`")
                             {
-                                string value = (float.Parse(subOptArray.Pop()) - float.Parse(getNoneBancketMulDiv(noneBancketMulDiv))).ToString();
+                                string value = (float.Parse(subOptArray.Pop()) - float.Parse(getNoneBracketMulDiv(noneBracketMulDiv))).ToString();
                                 subOptArray.Push(value);
                                 break;
                             }
                             else if (subOptArray.Count == 0)
                             {
-                                noneBancketMulDiv = tempStr + noneBancketMulDiv;
-                                subOptArray.Push(getNoneBancketMulDiv(noneBancketMulDiv));
+                                noneBracketMulDiv = tempStr + noneBracketMulDiv;
+                                subOptArray.Push(getNoneBracketMulDiv(noneBracketMulDiv));
                                 break;
                             }
                             else
                             {
-                                noneBancketMulDiv = tempStr + noneBancketMulDiv;
+                                noneBracketMulDiv = tempStr + noneBracketMulDiv;
                             }
                         }
                         return subOptArray.Pop();
                     }
                     else
                     {
-                        subOptArray.Push(noneBancketString[i].ToString());
+                        subOptArray.Push(noneBracketString[i].ToString());
                     }
                 }
-                return getRightVarValueStr(noneBancketString);
+                return getRightVarValueStr(noneBracketString);
             }
         }
 
-        static string getNoneBancketMulDiv(string atomCalculation)
+        static string getNoneBracketMulDiv(string atomCalculation)
         {
             //任何不包含+ * / -的字符串 直接返回 因为是最小计算原子 如果有又当前挡的运算符分割开
             if (!atomCalculation.Contains("+") && !atomCalculation.Contains("`") && !atomCalculation.Contains("*") && !atomCalculation.Contains("/"))
@@ -393,16 +393,16 @@ namespace DistortionMission
             else if (effect.Contains("#"))
             {
                 int containsIndex = effect.IndexOf("#");
-                int leftBacketIndex = effect.IndexOf("(");
-                int rightBacketIndex = effect.IndexOf(")");
-                ope1 = effect.Substring(containsIndex + 1, leftBacketIndex - containsIndex - 1);
-                ope2 = effect.Substring(leftBacketIndex + 1, rightBacketIndex - leftBacketIndex - 1);
+                int leftBracketIndex = effect.IndexOf("(");
+                int rightBracketIndex = effect.IndexOf(")");
+                ope1 = effect.Substring(containsIndex + 1, leftBracketIndex - containsIndex - 1);
+                ope2 = effect.Substring(leftBracketIndex + 1, rightBracketIndex - leftBracketIndex - 1);
                 symbol = "#";
             }
 
         }
 
-        public static void executeEffecctWithOutAssign()
+        public static void executeEffectWithOutAssign()
         {
             if (ope1 == "" && ope2 == "" && symbol == "")
             {
@@ -432,7 +432,7 @@ namespace DistortionMission
                     break;
                 case "`":
                     setNumberPropertyValue(ope1, (getNumberPropertyValue(ope1) - Double.Parse(ope2)).ToString());
-                    BDebug.Log("executeEffecctWithOutAssign   " + ope1 + "  " + getNumberPropertyValue(ope1).ToString()+ "  " + Double.Parse(ope2).ToString());
+                    BDebug.Log("executeEffectWithOutAssign   " + ope1 + "  " + getNumberPropertyValue(ope1).ToString()+ "  " + Double.Parse(ope2).ToString());
                     break;
                 case "*":
                     setNumberPropertyValue(ope1, (getNumberPropertyValue(ope1) * Double.Parse(ope2)).ToString());
@@ -450,7 +450,7 @@ namespace DistortionMission
                     removeListProperty(ope1, ope2);
                     break;
                 case "#":
-                    excuteEffectFunction(ope1, ope2);
+                    executeEffectFunction(ope1, ope2);
                     break;
                 default:
                     break;
@@ -581,25 +581,25 @@ namespace DistortionMission
             return ValueManager.Inst.getValueDataField(dataEnum).getValue(actualPropertyName).singleResult;
         }
         //执行内部事件指令 如果括号中带有@说明该函数既有输出指令 也有输入指令
-        public static void excuteEffectFunction(string ope1, string ope2)
+        public static void executeEffectFunction(string ope1, string ope2)
         {
             EventEffectEnum eventEffectEnum = (EventEffectEnum)Enum.Parse(typeof(EventEffectEnum), ope1);
             IEventEffect iEventEffect = EventManager.Inst.getEffect((int)eventEffectEnum);
-            BDebug.Log("excuteEffectFunction   " + ope2);
+            BDebug.Log("executeEffectFunction   " + ope2);
             if (ope2.Contains("@"))
             {
-                BDebug.Log("excuteEffectFunction2   " + ope2);
+                BDebug.Log("executeEffectFunction2   " + ope2);
                 string[] valueStrings = ope2.Split("@".ToCharArray());
                 List<string> outputArgs = new List<string>(valueStrings[0].Split(','));
-                List<string> inputputArgs = new List<string>(valueStrings[1].Split(','));
-                iEventEffect.excuteEffect(outputArgs, inputputArgs);
+                List<string> inputArgs = new List<string>(valueStrings[1].Split(','));
+                iEventEffect.executeEffect(outputArgs, inputArgs);
             }
             else
             {
-                BDebug.Log("excuteEffectFunction3   " + ope2);
+                BDebug.Log("executeEffectFunction3   " + ope2);
                 List<string> outputArgs = new List<string>();
-                List<string> inputputArgs = new List<string>(ope2.Split(','));
-                iEventEffect.excuteEffect(outputArgs, inputputArgs);
+                List<string> inputArgs = new List<string>(ope2.Split(','));
+                iEventEffect.executeEffect(outputArgs, inputArgs);
             }
         }
 

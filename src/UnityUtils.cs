@@ -10,17 +10,17 @@ namespace DistortionMission
     public class UnityUtils
     {
         /// <summary>
-        /// UI定时器 的计数
+        /// UI定时器 的协程id
         /// </summary>
-        private static int UICoroutineCount;
+        private static int UICoroutineId;
         /// <summary>
         /// UI定时器 的播放状态
         /// </summary>
         private static bool isUICoroutinePlaying = false;
         /// <summary>
-        /// 音频定时器 的计数
+        /// 音频定时器 的协程id
         /// </summary>
-        private static int AudioCoroutineCount;
+        private static int AudioCoroutineId;
         /// <summary>
         /// 音频定时器 的播放状态
         /// </summary>
@@ -38,10 +38,10 @@ namespace DistortionMission
             // action never runs.
             if (isUICoroutinePlaying)
             {
-                IEnumeratorTool.StopCoroutine(UICoroutineCount);
+                IEnumeratorTool.StopCoroutine(UICoroutineId);
                 isUICoroutinePlaying = false;
             }
-            UICoroutineCount = IEnumeratorTool.StartCoroutine(UIInvokeIEnumerator(invokeAction, time));
+            UICoroutineId = IEnumeratorTool.StartCoroutine(UIInvokeIEnumerator(invokeAction, time));
         }
         /// <summary>
         /// UIInvokeUtil的协程，方法一次执行
@@ -64,10 +64,10 @@ namespace DistortionMission
             // Only one repeating audio timer runs at a time; a new call replaces the old one.
             if (isAudioCoroutinePlaying)
             {
-                IEnumeratorTool.StopCoroutine(AudioCoroutineCount);
+                IEnumeratorTool.StopCoroutine(AudioCoroutineId);
                 isAudioCoroutinePlaying = false;
             }
-            AudioCoroutineCount = IEnumeratorTool.StartCoroutine(AudioInvokeIEnumerator(invokeAction, time));
+            AudioCoroutineId = IEnumeratorTool.StartCoroutine(AudioInvokeIEnumerator(invokeAction, time));
         }
         /// <summary>
         /// AudioInvokeUtil的协程,方法个循环执行
@@ -94,7 +94,7 @@ namespace DistortionMission
         {
             if (isAudioCoroutinePlaying)
             {
-                IEnumeratorTool.StopCoroutine(AudioCoroutineCount);
+                IEnumeratorTool.StopCoroutine(AudioCoroutineId);
                 isAudioCoroutinePlaying = false;
             }
         }

@@ -10,7 +10,7 @@ namespace DistortionMission
     public class MenuWindowState : APropsBase
     {
         [ComponentValueBind("ScrollView", typeof(ScrollRectAdaptor), "ContentMap")]
-        public PropsList<PropItem> CotentList = new PropsList<PropItem>();
+        public PropsList<PropItem> ContentList = new PropsList<PropItem>();
     }
 
     /// <summary>
@@ -78,6 +78,6 @@ namespace DistortionMission
         [ComponentValueBind("infoPanel/rainbowValue", typeof(Text), "text")]
         public string rainbowValue = "";
         [ComponentValueBind("ScrollView", typeof(ScrollRectAdaptor), "ContentMap")]
-        public PropsList<ProcessItem> CotentList = new PropsList<ProcessItem>();
+        public PropsList<ProcessItem> ContentList = new PropsList<ProcessItem>();
     }
 }

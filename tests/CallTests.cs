@@ -177,11 +177,11 @@ public class CallTests
         user["platformId"] = "reg-1";
         user["nickname"] = "reg";
         user["headportraiturl"] = "";
-        Assert.Null(Login.resgister(user, 0));
+        Assert.Null(Login.register(user, 0));
         Game.WaitFor(() => Game.Log.Contains("login   reg-1"));
-        Assert.Null(Login.isResgisted("10000001", ""));
+        Assert.Null(Login.isRegistered("10000001", ""));
         Game.WaitFor(() => Game.Log.Contains("true"));
-        Login.isResgisted("10000001", "wrong");
+        Login.isRegistered("10000001", "wrong");
         Game.WaitFor(() => Game.Log.Contains("false"));
     }
 }

@@ -17,7 +17,7 @@ public class RuleTests
         Assert.Equal("18", Story("EftTmp1"));
         StringToOperation.executeEffect("EftTmp1 = 2+3*4");
         Assert.Equal("14", Story("EftTmp1"));
-        StringToOperation.excuteEffectStringList(new[] { "EftTmp1+2", "EftTmp1`1", "EftTmp1*3", "EftTmp1/2" });
+        StringToOperation.executeEffectStringList(new[] { "EftTmp1+2", "EftTmp1`1", "EftTmp1*3", "EftTmp1/2" });
         Assert.Equal("22.5", Story("EftTmp1"));
         StringToOperation.executeEffect("GameInfo.strHp=${EftTmp1}");
         Assert.Equal("22.5", Game.Value(ValueDataEnum.GameInfo).getValue("strHp").singleResult);
@@ -83,7 +83,7 @@ public class RuleTests
         SetBattle("2", "2");
         StoryInfo.setValue("CleStrPro", "80");
         EventManager.Inst.cleEndEvtId = "-1";
-        new AtkToBoth().excuteEffect(new List<string>(), new List<string> { "0", "1" });
+        new AtkToBoth().executeEffect(new List<string>(), new List<string> { "0", "1" });
         Assert.Equal("105", Story("CleStrPro"));
         Assert.Equal("2001", EventManager.Inst.curEventId);
     }
@@ -96,7 +96,7 @@ public class RuleTests
         SetBattle("2", "2");
         StringToOperation.executeEffect("#RegPreAtk(1>0,OStrAtk,WM_Y5,2)");
         StringToOperation.executeEffect("#RegPostAtk(0>1,OSanAtk,WM_Y6,1)");
-        new RegPreAtk().excuteEffect(new List<string>(), new List<string> { "1>0", "OTypeVar=1", "", "1" });
+        new RegPreAtk().executeEffect(new List<string>(), new List<string> { "1>0", "OTypeVar=1", "", "1" });
         string d2 = JsonRelatedManager.Inst.getAString("WM_D2");
         string y5 = JsonRelatedManager.Inst.getAString("WM_Y5");
         var shown = new List<string>();
@@ -114,12 +114,12 @@ public class RuleTests
     public void InitValuesComeInPairsAndEachHiddenValueHides()
     {
         Game.Start();
-        new InitValue().excuteEffect(new List<string>(), new List<string> { "untEvt2", "SH_V1", "GloCtl3", "SH_V2", "untEvt4" });
+        new InitValue().executeEffect(new List<string>(), new List<string> { "untEvt2", "SH_V1", "GloCtl3", "SH_V2", "untEvt4" });
         Assert.Equal("true", Story("isUntEvt2Show"));
         Assert.Equal(JsonRelatedManager.Inst.getAString("SH_V1"), Story("untEvt2ShowText"));
         Assert.Equal("true", Story("isGloCtl3Show"));
         Assert.Equal("false", Story("isUntEvt4Show"));
-        new HidenValue().excuteEffect(new List<string>(), new List<string> { "untEvt2", "GloCtl3" });
+        new HidenValue().executeEffect(new List<string>(), new List<string> { "untEvt2", "GloCtl3" });
         Assert.Equal("false", Story("isUntEvt2Show"));
         Assert.Equal("false", Story("isGloCtl3Show"));
     }

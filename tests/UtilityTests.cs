@@ -68,11 +68,11 @@ public class UtilityTests
             Assert.InRange(RandomTools.getRandomInt(0, 4), 0, 3);
             Assert.InRange(RandomTools.NextDouble(new System.Random(i), 2, 6), 2, 6);
         }
-        Assert.False(RandomTools.decideWhetherByPropertion(0));
-        Assert.True(RandomTools.decideWhetherByPropertion(1));
+        Assert.False(RandomTools.decideWhetherByProportion(0));
+        Assert.True(RandomTools.decideWhetherByProportion(1));
         Assert.Contains(RandomTools.getRandomPropertyValue("countryName", ""), new[] { "0", "1", "2", "3", "4" });
         Assert.Null(RandomTools.getRandomPropertyValue("other", ""));
-        Assert.StartsWith("20000", RandomTools.getRnadomCountryName());
+        Assert.StartsWith("20000", RandomTools.getRandomCountryName());
         Assert.Equal("x", RandomTools.getRandomAdObject(new List<string> { "x" }));
     }
 
