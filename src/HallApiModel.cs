@@ -301,8 +301,7 @@ namespace DistortionMission
             BDebug.Log(userInfo.ToString());
             IValueData userInfoValue = ManagerBase<ValueManager, ValueDataAttribute>.Inst.getValueDataField(ValueDataEnum.UserInfo);
             JsonData json = new JsonData();
-            string dataJsonString = JsonMapper.ToJson(userInfo);
-            json["data"] = dataJsonString;
+            json["data"] = JsonMapper.ToJson(userInfo);
             string path = "hall/userInfoInsert";
             BDebug.Log("userInfoInsert2   ");
             BasicPromise.Post(PathTools.SvrPath + path, JsonMapper.ToJson(json), (response) =>

@@ -19,7 +19,7 @@ namespace DistortionMission
             for (int i = 0; i < inputArgs.Count; i++)
             {
                 storyInfo.setValue("is"+char.ToUpper(inputArgs[i][0])+inputArgs[i].Substring(1) + "Show", "false");
-                BDebug.Log("InitValue executeEffect   " +inputArgs[i]);
+                BDebug.Log("HidenValue executeEffect   " +inputArgs[i]);
             }
         }
     }

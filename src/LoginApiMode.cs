@@ -262,8 +262,7 @@ namespace DistortionMission
             
             BDebug.Log("userInfo commitInsert1");
             JsonData userInsertRequest=new JsonData();
-            string str = JsonMapper.ToJson(unionUserInfo);
-            userInsertRequest["data"]= str;
+            userInsertRequest["data"]= JsonMapper.ToJson(unionUserInfo);
             string userInsertApi = "hall/userInfoInsert";  
             BDebug.Log("userInfoInsert2   "+JsonMapper.ToJson(unionUserInfo)); 
             BasicPromise.Post(PathTools.SvrPath+userInsertApi, JsonMapper.ToJson(userInsertRequest),
